@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class Glide : StateMachineBehaviour
+{
+		
+	override public void OnStateEnter (Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+	{
+		animator.SetBool ("Walk", false);
+		animator.SetBool ("fly", false);
+		animator.SetBool ("firebreath", false);
+		animator.SetBool ("glide", false);
+		animator.SetBool ("WalkBeakAttack", false);
+		animator.SetBool ("Takeoff", false);
+		animator.SetBool ("Idle", false);
+	}
+}

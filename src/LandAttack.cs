@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class LandAttack : StateMachineBehaviour
+{
+	
+	override public void OnStateEnter (Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+	{
+		animator.SetBool ("Walk", false);
+		animator.SetBool ("fly", false);
+		animator.SetBool ("firebreath", false);
+		animator.SetBool ("glide", false);
+		animator.SetBool ("Idle", false);
+		animator.SetBool ("Takeoff", false);
+	}
+}

@@ -1,0 +1,30 @@
+using System.Xml.Serialization;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class OutOfCoinsMenuListener : MonoBehaviour {
+
+    public OutOfCoinsMenuListener()
+    {
+    }
+
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+
+    public void OnCancelBtnClick()
+    {
+        Close();
+    }
+
+    public void Close()
+    {
+        Destroy(gameObject); 
+    }
+}

@@ -1,0 +1,31 @@
+using System.Xml.Serialization;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class PurchaseConfirmationListener : MonoBehaviour
+{
+    public PurchaseConfirmationListener()
+    {
+    }
+
+    public void onBtnClickYes()
+    {
+        GameObject refObj = GameObject.FindWithTag("Referrer");
+        refObj.GetComponent<ReferenceScript>().InstantiateEffect();
+        UserPrefs.totalCoins -= Constants.PLAYER_PRICES[UserPrefs.playerID];
+        UserPrefs.playerUnlockArray[UserPrefs.playerID] = true;
+        UserPrefs.Save();
+        SingletonForScripts<GAManager>.Instance.LogDesignEvent("PlayerSelection:Unlock" + (UserPrefs.playerID + 1));
+
+        PlayerBuyController tmp = GameObject.FindGameObjectWithTag("PlayerSelectionMenu").GetComponent<PlayerBuyController>();
+        tmp.setBuyPanel();
+        tmp.setTotalCoins();
+        tmp.setUpgradePanel();
+        Destroy(gameObject);
+    }
+
+    public void onBtnClickNo()
+    {
+        Destroy(gameObject);
+    }
+}
