@@ -403,21 +403,22 @@ public class EventHandler : MonoBehaviour
 
 	public void onFastRunBtnDown()
 	{
-
+		isFastBtnPressed = true;
 	}
 
 	public void onFastRunBtnUp()
 	{
-
+		isFastBtnPressed = false;
 	}
 
 	public void onSlowRunBtnUp()
 	{
+		isSlowBtnPressed = false;
 	}
 
 	public void onSlowRunBtnDown()
 	{
-
+		isSlowBtnPressed = true;
 	}
 
 	///<summary>

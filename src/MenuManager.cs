@@ -223,7 +223,7 @@ public class MenuManager : SingeltonBase<MenuManager>
 		}
 	}
 
-	public IEnumerator LoadScene (float waitTime)
+	public IEnumerator LoadScene (float waitTime = 0f)
 	{
 		// All three episodes load the same scene. Any other episode value leaves async as it was
 		// before the yield.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using RAIN.Core;
-using RAIN.Entities;
 
 public class PlayerAI : MonoBehaviour
 {

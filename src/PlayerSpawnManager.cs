@@ -8,6 +8,7 @@ public class PlayerSpawnManager : MonoBehaviour
 
 	void Awake ()
 	{
+		spawnPositions = GameObject.FindWithTag ("spawnPositions").transform;
 		// playerID indexes players, and currentLevel indexes the spawn children, so both must be
 		// in range.
 		GameObject Dragon= (GameObject)Instantiate (players [UserPrefs.playerID]);		

@@ -1,0 +1,179 @@
+using System;
+using System.Collections;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+// The host: does Unity's part. It registers the build's scenes and prefabs, loads MenuScene and
+// turns typed commands (one a line, from a file or standard input) into frames and user input.
+public static class Game
+{
+	public static void Main (string[] args)
+	{
+		Register ();
+		Run ("load MenuScene");
+		TextReader input = args.Length > 0 ? new StreamReader (args [0]) : Console.In;
+		string line;
+		while ((line = input.ReadLine ()) != null) {
+			line = line.Trim ();
+			if (line.Length == 0 || line.StartsWith ("#")) {
+				continue;
+			}
+			Console.WriteLine ("> " + line);
+			try {
+				Console.WriteLine (Run (line));
+			} catch (Exception e) {
+				Console.WriteLine ("error: " + (e.InnerException ?? e).Message);
+			}
+		}
+	}
+
+	public static void Register ()
+	{
+		MenuScene.Register ();
+		GameplayScene.Register ();
+	}
+
+	// Runs one command and says what it did.
+	public static string Run (string line)
+	{
+		string[] w = line.Split ((char[])null, StringSplitOptions.RemoveEmptyEntries);
+		switch (w [0]) {
+		case "frames":
+			StandIn.Frames (int.Parse (w [1]));
+			return "ran " + w [1] + " frames";
+		case "wait":
+			StandIn.Seconds (Float (w [1]));
+			return "waited " + w [1] + " s";
+		case "call":
+			object result = Call (w [1], w [2], w.Length > 3 ? string.Join (" ", w.Skip (3)) : null);
+			return "called " + w [1] + "." + w [2] + (result != null ? " -> " + result : "");
+		case "key":
+			StandIn.PressKey ((KeyCode)Enum.Parse (typeof(KeyCode), w [1], true));
+			StandIn.Frame ();
+			return "pressed " + w [1];
+		case "tilt":
+			StandIn.SetAcceleration (new Vector3 (Float (w [1]), 0, 0));
+			return "tilt " + w [1];
+		case "touch":
+			Touch touch = new Touch ();
+			touch.phase = (TouchPhase)Enum.Parse (typeof(TouchPhase), w [1], true);
+			touch.position = new Vector2 (Float (w [2]), Float (w [3]));
+			StandIn.SetTouches (touch);
+			StandIn.Frame ();
+			if (touch.phase == TouchPhase.Ended) {
+				StandIn.SetTouches ();
+			}
+			return "touch " + w [1];
+		case "tap":
+			StandIn.Tap (new Vector3 (Float (w [1]), Float (w [2]), 0));
+			StandIn.Frame ();
+			return "tapped";
+		case "move":
+			Find (w [1]).transform.position = new Vector3 (Float (w [2]), Float (w [3]), Float (w [4]));
+			return "moved " + w [1];
+		case "state":
+			StateMachineBehaviour behaviour = (StateMachineBehaviour)ScriptableObject.CreateInstance (GameType (w [1]));
+			Animator animator = Find (w [3]).GetComponent<Animator> ();
+			if (w [2] == "enter") {
+				behaviour.OnStateEnter (animator, new AnimatorStateInfo (), 0);
+			} else {
+				behaviour.OnStateExit (animator, new AnimatorStateInfo (), 0);
+			}
+			return w [1] + " " + w [2] + " on " + w [3];
+		case "show":
+			return w [1] + "." + w [2] + " = " + Text (Show (w [1], w [2]));
+		case "load":
+			Application.LoadLevel (w [1]);
+			StandIn.Frames (2);
+			return "loaded " + Application.loadedLevelName;
+		}
+		return "error: unknown command " + w [0];
+	}
+
+	// What a UI button or event does: the first component of the named active object that has the
+	// public method.
+	public static object Call (string objectName, string method, string arg = null)
+	{
+		foreach (Component c in Find (objectName).GetComponents<Component> ()) {
+			MethodInfo m = c.GetType ().GetMethods (BindingFlags.Public | BindingFlags.Instance)
+				.FirstOrDefault (x => x.Name == method && x.GetParameters ().Length == (arg == null ? 0 : 1));
+			if (m != null) {
+				object[] args = arg == null ? new object[0] : new object[] { Parse (arg, m.GetParameters () [0].ParameterType) };
+				return m.Invoke (c, args);
+			}
+		}
+		throw new Exception ("no public method " + method + " on " + objectName);
+	}
+
+	// A field or property of a type (static) or of the named active object or one of its components.
+	public static object Show (string target, string member)
+	{
+		GameObject go = GameObject.Find (target);
+		if (go == null) {
+			return Member (GameType (target), null, member);
+		}
+		foreach (object o in new object[] { go }.Concat (go.GetComponents<Component> ())) {
+			if (o.GetType ().GetField (member) != null || o.GetType ().GetProperty (member) != null) {
+				return Member (o.GetType (), o, member);
+			}
+		}
+		throw new Exception ("no member " + member + " on " + target);
+	}
+
+	public static GameObject Find (string name)
+	{
+		GameObject go = GameObject.Find (name);
+		if (go == null) {
+			throw new Exception ("no active object " + name);
+		}
+		return go;
+	}
+
+	static object Member (Type type, object target, string member)
+	{
+		BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | (target == null ? BindingFlags.Static : BindingFlags.Instance);
+		FieldInfo f = type.GetField (member, flags);
+		if (f != null) {
+			return f.GetValue (target);
+		}
+		PropertyInfo p = type.GetProperty (member, flags);
+		if (p == null) {
+			throw new Exception ("no member " + member + " on " + type.Name);
+		}
+		return p.GetValue (target);
+	}
+
+	static Type GameType (string name)
+	{
+		Type type = new[] { typeof(GameManager).Assembly, typeof(GameObject).Assembly }
+			.SelectMany (a => a.GetTypes ()).FirstOrDefault (t => t.Name == name);
+		if (type == null) {
+			throw new Exception ("no type " + name);
+		}
+		return type;
+	}
+
+	static object Parse (string text, Type type)
+	{
+		if (type.IsEnum) {
+			return Enum.Parse (type, text, true);
+		}
+		return Convert.ChangeType (text, type, CultureInfo.InvariantCulture);
+	}
+
+	static float Float (string text)
+	{
+		return float.Parse (text, CultureInfo.InvariantCulture);
+	}
+
+	static string Text (object value)
+	{
+		if (value is IEnumerable && !(value is string)) {
+			return "[" + string.Join (", ", ((IEnumerable)value).Cast<object> ()) + "]";
+		}
+		return value == null ? "null" : value.ToString ();
+	}
+}
