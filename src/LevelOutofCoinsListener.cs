@@ -64,6 +64,13 @@ public class LevelOutofCoinsListener : MonoBehaviour
             SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.VEHICLESELECTIONMENU);
             SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.STORE);
         }
+        else if (SingeltonBase<GameManager>.Instance.GetPreviousGameState() == GameManager.GameState.PLAYERSELECTIONMENU)
+        {
+            Destroy(GameObject.FindWithTag("PlayerSelectionMenu"));
+            Destroy(GameObject.FindWithTag("LevelOutOfCoins"));
+            SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.PLAYERSELECTIONMENU);
+            SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.STORE);
+        }
         else if (SingeltonBase<GameManager>.Instance.GetPreviousGameState() == GameManager.GameState.EPISODEMENU)
         {
             Destroy(GameObject.FindWithTag("EpisodeMenu"));

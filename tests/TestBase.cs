@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -11,8 +13,21 @@ public abstract class TestBase : IDisposable
 {
 	static readonly Type[] Statics = {
 		typeof(UserPrefs), typeof(Variables), typeof(Constants), typeof(PlayerRevivalListener),
-		typeof(PreviewingLevels), typeof(SuccessMessageListener), typeof(InAppBilling.Store)
+		typeof(PreviewingLevels), typeof(SuccessMessageListener), typeof(InAppBilling.Store),
+		typeof(UnityEngine.Advertisements.Advertisement)
 	};
+	static readonly Dictionary<FieldInfo, object> NewRunValues = new Dictionary<FieldInfo, object> ();
+
+	// The statics as a new run of the program has them, taken before any test runs.
+	static TestBase ()
+	{
+		PlayerPrefs.DeleteAll ();
+		foreach (Type type in Statics) {
+			foreach (FieldInfo f in Fields (type)) {
+				NewRunValues [f] = Copy (f.GetValue (null));
+			}
+		}
+	}
 
 	protected TestBase ()
 	{
@@ -29,17 +44,26 @@ public abstract class TestBase : IDisposable
 		StandIn.Reset ();
 	}
 
-	// Puts a class's statics back as a new run of the program has them.
+	// A new run of the program: the class's statics as it starts, and UserPrefs reads back what was saved.
 	protected static void NewRun (Type type)
 	{
-		foreach (FieldInfo f in type.GetFields (BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)) {
-			if (!f.IsLiteral && !f.IsInitOnly) {
-				f.SetValue (null, f.FieldType.IsValueType ? Activator.CreateInstance (f.FieldType) : null);
-			}
+		foreach (FieldInfo f in Fields (type)) {
+			f.SetValue (null, Copy (NewRunValues [f]));
 		}
-		if (type.TypeInitializer != null) {
-			type.TypeInitializer.Invoke (null, null);
+		if (type == typeof(UserPrefs)) {
+			UserPrefs.Load ();
 		}
+	}
+
+	static IEnumerable<FieldInfo> Fields (Type type)
+	{
+		return type.GetFields (BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where (f => !f.IsLiteral && !f.IsInitOnly);
+	}
+
+	static object Copy (object value)
+	{
+		Array array = value as Array;
+		return array != null ? array.Clone () : value;
 	}
 
 	protected static void StartGame ()

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class LookTowardsPlayer : MonoBehaviour
+{
+	public float turnSpeed = 5;
+	Transform player;
+
+	void Start ()
+	{
+		player = GameObject.FindWithTag ("Player").transform;
+	}
+
+	void Update ()
+	{
+		UtilityFunctions.lookAtTarget (transform, player, turnSpeed);
+	}
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class PlayerDetection : MonoBehaviour
+{
+	void OnTriggerEnter (Collider other)
+	{
+		if (other.CompareTag ("Player")) {
+			Variables.isNear = true;
+		}
+	}
+
+	void OnTriggerExit (Collider other)
+	{
+		if (other.CompareTag ("Player")) {
+			Variables.isNear = false;
+		}
+	}
+}

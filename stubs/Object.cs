@@ -1,0 +1,76 @@
+// Stand-in of Unity's base object (UnityEngine.Object) with its null rule, ScriptableObject, HideFlags and the inspector attributes.
+using System;
+
+namespace UnityEngine
+{
+	[Flags]
+	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
+
+	public class Object
+	{
+		static int lastId;
+		internal int id = ++lastId;
+		internal bool destroyed, pendingDestroy;
+		[SerializeField] string m_Name = "";
+
+		public string name {
+			get { return this is Component c ? c.gameObject.name : m_Name; }
+			set { if (this is Component c) c.gameObject.name = value; else m_Name = value; }
+		}
+		public HideFlags hideFlags { get; set; }
+		public int GetInstanceID () => id;
+		public override string ToString () => name + " (" + GetType ().FullName + ")";
+		public override bool Equals (object other) => ReferenceEquals (this, other);
+		public override int GetHashCode () => id;
+
+		static bool Dead (Object o) => o is null || o.destroyed;
+		public static bool operator == (Object a, Object b) => Dead (a) || Dead (b) ? Dead (a) && Dead (b) : ReferenceEquals (a, b);
+		public static bool operator != (Object a, Object b) => !(a == b);
+		public static implicit operator bool (Object o) => !Dead (o);
+
+		internal Object CloneShallow ()
+		{
+			Object c = (Object)MemberwiseClone ();
+			c.id = ++lastId;
+			c.m_Name = m_Name + "(Clone)";
+			return c;
+		}
+
+		public static void Destroy (Object obj, float t = 0f) => StandIn.Destroy (obj, t);
+		public static void DestroyImmediate (Object obj) => StandIn.DestroyNow (obj);
+		public static void DontDestroyOnLoad (Object target)
+		{
+			GameObject g = target as GameObject ?? (target as Component)?.gameObject;
+			if (!(g is null)) g.transform.root.gameObject.keep = true;
+		}
+		public static Object Instantiate (Object original) => StandIn.Clone (original, null, null);
+		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) => StandIn.Clone (original, position, rotation);
+		public static T Instantiate<T> (T original) where T : Object => (T)StandIn.Clone (original, null, null);
+		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object => (T)StandIn.Clone (original, position, rotation);
+		public static Object FindObjectOfType (Type type) { Object[] a = StandIn.FindAll (type); return a.Length > 0 ? a [0] : null; }
+		public static T FindObjectOfType<T> () where T : Object => (T)FindObjectOfType (typeof (T));
+		public static Object[] FindObjectsOfType (Type type) => StandIn.FindAll (type);
+		public static T[] FindObjectsOfType<T> () where T : Object => Array.ConvertAll (StandIn.FindAll (typeof (T)), o => (T)o);
+	}
+
+	public class ScriptableObject : Object
+	{
+		public static T CreateInstance<T> () where T : ScriptableObject => (T)CreateInstance (typeof (T));
+		public static ScriptableObject CreateInstance (Type type) => (ScriptableObject)Activator.CreateInstance (type, true);
+	}
+
+	[AttributeUsage (AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
+	[AttributeUsage (AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
+	[AttributeUsage (AttributeTargets.Field)] public class HeaderAttribute : Attribute { public readonly string header; public HeaderAttribute (string header) { this.header = header; } }
+	[AttributeUsage (AttributeTargets.Field)] public class RangeAttribute : Attribute { public readonly float min, max; public RangeAttribute (float min, float max) { this.min = min; this.max = max; } }
+	[AttributeUsage (AttributeTargets.Field)] public class TooltipAttribute : Attribute { public readonly string tooltip; public TooltipAttribute (string tooltip) { this.tooltip = tooltip; } }
+
+	[AttributeUsage (AttributeTargets.Class, AllowMultiple = true)]
+	public sealed class RequireComponent : Attribute
+	{
+		public Type m_Type0, m_Type1, m_Type2;
+		public RequireComponent (Type requiredComponent) { m_Type0 = requiredComponent; }
+		public RequireComponent (Type requiredComponent, Type requiredComponent2) : this (requiredComponent) { m_Type1 = requiredComponent2; }
+		public RequireComponent (Type requiredComponent, Type requiredComponent2, Type requiredComponent3) : this (requiredComponent, requiredComponent2) { m_Type2 = requiredComponent3; }
+	}
+}

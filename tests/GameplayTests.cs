@@ -1,0 +1,545 @@
+using RAIN.Core;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The gameplay scene's jobs (11-28), driven through the host's scene, prefabs, frames and input.
+public class GameplayTests : TestBase
+{
+	static GameObject Dragon => GameObject.FindWithTag ("Player");
+	static EventHandler Hud => GameObject.FindWithTag ("Hud").GetComponent<EventHandler> ();
+	static PlayerController Riding => Dragon.GetComponent<PlayerController> ();
+	static float HudAlpha => Find ("Hud").GetComponent<CanvasGroup> ().alpha;
+
+	static void Play (int level)
+	{
+		PlayLevel (level);
+		Call ("PreviewCanvas", "SkipButton");
+	}
+
+	// Stops the riding and lets the camera settle behind the player, so a tap's ray stays put.
+	static void Hover ()
+	{
+		Riding.enabled = false;
+		Seconds (3);
+	}
+
+	// Puts the object where the ray of a tap at that screen point runs, at that distance.
+	static void OnTapRay (GameObject target, float x, float distance, float below = 0)
+	{
+		target.transform.position = Camera.main.ScreenPointToRay (new Vector3 (x, 240, 0)).GetPoint (distance) - new Vector3 (0, below, 0);
+	}
+
+	// Brings the object onto the player for a few physics steps, then takes it away again.
+	static void Meet (string name, int frames = 2)
+	{
+		Transform t = Find (name).transform;
+		Vector3 back = t.position;
+		t.position = Dragon.transform.position;
+		Frames (frames);
+		t.position = back;
+		Frames (1);
+	}
+
+	static void Kill (string name)
+	{
+		Find (name).GetComponent<EnemyHealthController> ().reduceHealth (Variables.DamageType.LandAttack);
+	}
+
+	[Fact]
+	public void Job11_LevelStartsOnItsSpawnPointAndPreviewThenSkipShowsHudAndTutorial ()
+	{
+		PlayLevel (2);
+		Assert.Equal (10f, Dragon.transform.position.y);
+		Assert.InRange (Dragon.transform.position.z, -70f, -68f);
+		Assert.True (PreviewingLevels.isPreviewRunning);
+		Assert.Equal (0f, HudAlpha);
+		Assert.Null (Find ("GlideAttackPopUp"));
+		Seconds (1.2f);
+		Assert.Null (Find ("LoadingImage"));
+		Call ("PreviewCanvas", "SkipButton");
+		Assert.False (PreviewingLevels.isPreviewRunning);
+		Assert.Null (Find ("PreviewCanvas"));
+		Assert.Equal (1f, HudAlpha);
+		Assert.NotNull (Find ("GlideAttackPopUp"));
+		Assert.True (Find ("Joystick").GetComponent<EasyMobileJoystick> ().enabled);
+		Dragon.AddComponent<PlayerPosition> ();
+		Frames (1);
+		Assert.Equal (20f, Dragon.transform.position.y);
+	}
+
+	[Fact]
+	public void Job12_LevelTimerCountsDownOnTheHud ()
+	{
+		Play (3);
+		Seconds (2.5f);
+		Assert.Equal ("1:28", Hud.levelTimer.text);
+		Assert.Equal (88f, Hud.GetCurrentGameTime ());
+	}
+
+	[Fact]
+	public void Job13_HudBarsCameraLandAttackHealthAndToggles ()
+	{
+		Play (3);
+		Assert.Equal (UserPrefs.Item5Speed / 11f, Hud.speedBar.fillAmount);
+		Assert.Equal (1f, Hud.staminaBar.fillAmount);
+		Call ("Hud", "OnCameraBtnClick");
+		Assert.Equal (2, UserPrefs.currentCameraControl);
+		UserPrefs.currentCameraControl = 8;
+		Call ("Hud", "OnCameraBtnClick");
+		Assert.Equal (1, UserPrefs.currentCameraControl);
+
+		GameObject skeleton = Find ("Skeleton");
+		Dragon.transform.position = skeleton.transform.position + new Vector3 (0, 0, -6);
+		Frames (16);
+		Riding.enabled = false;
+		Seconds (1.1f);
+		Assert.True (Dragon.GetComponent<DragonController> ().IsLanding);
+		Assert.NotNull (Find ("btn_LandAttack"));
+		Call ("Hud", "onAttackBtnDown");
+		Assert.True (Dragon.GetComponent<Animator> ().GetBool (Constants.DragonAnimation.landBreath));
+		Call (Dragon.name, "landAttack1");
+		Assert.Equal (0f, Hud.enemyHealthBar.fillAmount);
+		Assert.True (skeleton.GetComponent<Animator> ().GetBool ("IsDeath"));
+		Assert.Equal (0f, Hud.enemyHealthPanel.alpha);
+
+		Hud.reduceHealth (0.4f);
+		Hud.IncreaseHealth (0.1f);
+		Assert.Equal (0.7f, Hud.playerHealthBar.fillAmount, 4);
+		Hud.ToggleHUD (false);
+		Assert.Equal (0f, HudAlpha);
+		Hud.DisbaleAttack (false);
+		Assert.Equal (0f, skeleton.GetComponentInChildren<SphereCollider> ().radius);
+		Assert.False (skeleton.GetComponentInChildren<AIRig> ().AI.Senses.GetSensor ("Eye").IsActive);
+	}
+
+	[Fact]
+	public void Job14_RidingMovesSteersByCalibratedTiltAndEasesSpeedByButtons ()
+	{
+		Play (3);
+		Assert.Equal (1.25f, Constants.PLAYER_SPEED_FACTOR);
+		float z = Dragon.transform.position.z;
+		Frames (10);
+		Assert.Equal (z + 10 * 0.02f * 10 * 1.25f, Dragon.transform.position.z, 2);
+		StandIn.SetAcceleration (new Vector3 (0.5f, 0, 0));
+		Frames (10);
+		Assert.Equal (20f, Dragon.transform.eulerAngles.y, 1);
+		Call ("CalibrationPanel", "onCalibrationBarClick");
+		Frames (10);
+		Assert.Equal (20f, Dragon.transform.eulerAngles.y, 1);
+
+		Call ("Hud", "onFastRunBtnDown");
+		Frames (50);
+		Assert.True (Riding.translateSpeed > 10.2f);
+		Assert.True (Dragon.transform.FindChild ("WindEffect").GetComponent<ParticleSystem> ().isPlaying);
+		Call ("Hud", "onFastRunBtnUp");
+		Call ("Hud", "onSlowRunBtnDown");
+		Frames (100);
+		Assert.True (Riding.translateSpeed < 10f);
+	}
+
+	[Fact]
+	public void Job15_SwipeUpJumpsAndEndsTheJumpTutorial ()
+	{
+		Play (0);
+		Object.Instantiate (Resources.Load ("JumpTutorial"));
+		Riding.enabled = false;
+		Riding.isTutorialRunning = true;
+		Game.Run ("touch began 400 100");
+		Game.Run ("touch moved 400 200");
+		Game.Run ("touch ended 400 200");
+		Frames (1);
+		Assert.Null (Find ("JumpTutorial(Clone)"));
+		Assert.True (Riding.enabled);
+		Assert.False (Riding.isTutorialRunning);
+		Assert.True (Dragon.GetComponent<Animator> ().GetBool ("Jump"));
+		Assert.False (Dragon.GetComponent<Rigidbody> ().useGravity);
+		Seconds (1.3f);
+		Assert.True (Dragon.GetComponent<Rigidbody> ().useGravity);
+		Assert.Equal ("Jump3", Dragon.GetComponent<Animator> ().runtimeAnimatorController.name);
+		Game.Run ("state LandBreath enter " + Dragon.name);
+		Assert.Equal (1.2f, Dragon.GetComponent<Animator> ().speed, 4);
+	}
+
+	[Fact]
+	public void Job16_ObstaclesSlowWaterSplashesGatesWallsAndStable ()
+	{
+		Play (3);
+		HurdleHit hurdles = Dragon.GetComponent<HurdleHit> ();
+		float speed = Riding.translateSpeed;
+		Meet ("Hurdle");
+		Assert.Equal (1f, hurdles.HurdleFallCount);
+		Assert.True (Riding.translateSpeed < speed - 0.7f);
+		Assert.False (GameObject.Find ("Hurdle").GetComponent<Rigidbody> ().isKinematic);
+		Meet ("Water");
+		Assert.Equal (2f, hurdles.HurdleFallCount);
+		Assert.True (Dragon.transform.FindChild ("WaterEffect").GetComponent<ParticleSystem> ().isPlaying);
+		Meet ("WrongWayGate");
+		Assert.False (Riding.PlayerOnWrongWay);
+		Meet ("WrongWayGate");
+		Assert.True (Riding.PlayerOnWrongWay);
+
+		Riding.LevelComplete = true;
+		Meet ("OuterWall", 20);
+		Assert.InRange (Dragon.transform.eulerAngles.y, 300f, 359f);
+		GameObject horse = Find ("AIHorse");
+		horse.GetComponent<Animator> ().SetBool ("Walk", true);
+		horse.transform.position = Find ("HorseStable").transform.position;
+		Frames (1);
+		Assert.False (horse.GetComponent<Animator> ().GetBool ("Walk"));
+	}
+
+	[Fact]
+	public void Job17_TapFireballDoubleTapGrabFireButtonAndFireBreathKillTheLevelsTargets ()
+	{
+		Play (3);
+		Hover ();
+		GameObject archer = Find ("Archer");
+		OnTapRay (archer, 600, 20);
+		Game.Run ("tap 600 240");
+		Seconds (1);
+		Assert.Equal (0.5f, Hud.enemyHealthBar.fillAmount);
+		Assert.True (archer.transform.FindChild ("HitEffect").GetComponent<ParticleSystem> ().isPlaying);
+		archer.transform.position = Dragon.transform.position + Dragon.transform.forward * 15;
+		Call ("Hud", "OnFireClick");
+		Seconds (1);
+		Assert.True (archer.GetComponent<Animator> ().GetBool ("IsDeath"));
+		Seconds (1);
+		Assert.Null (Find ("Archer"));
+
+		Game.Run ("tap 200 240");
+		OnTapRay (Find ("Skeleton"), 200, 25, 4);
+		Game.Run ("tap 200 240");
+		DragonController dragon = Dragon.GetComponent<DragonController> ();
+		Assert.True (dragon.isGrabbingTarget);
+		Assert.Equal (0f, HudAlpha);
+		Assert.False (Camera.main.GetComponent<SmoothFollow> ().enabled);
+		Seconds (1);
+		Assert.False (dragon.isGrabbingTarget);
+		Assert.True (Find ("Skeleton").GetComponent<Animator> ().GetBool ("IsDeath"));
+		Assert.Equal (1f, HudAlpha);
+		Assert.True (Camera.main.GetComponent<SmoothFollow> ().enabled);
+		Assert.True (Dragon.GetComponent<Rigidbody> ().useGravity);
+
+		Assert.Null (Find ("LevelComplete(Clone)"));
+		Find ("FireBreath").SendMessage ("OnParticleCollision", Find ("Barrel1"));
+		Assert.True (Find ("Barrel1").GetComponent<Animator> ().GetBool ("IsDeath"));
+		Frames (1);
+		Assert.NotNull (Find ("LevelComplete(Clone)"));
+	}
+
+	[Fact]
+	public void Job18_PlayerAiPicksUpTheHumanInReach ()
+	{
+		Play (3);
+		Riding.enabled = false;
+		Find ("Human").transform.position = Dragon.transform.position;
+		Frames (2);
+		Call (Dragon.name, "PickUp");
+		Assert.False (Dragon.GetComponent<TapControl> ().enabled);
+		Assert.False (Dragon.GetComponent<DragonController> ().enabled);
+		AIRig rig = Dragon.GetComponentInChildren<AIRig> ();
+		Assert.True (rig.AI.IsActive);
+		Assert.Equal ("DragonPickUpTrigger", rig.AI.WorkingMemory.GetItem<GameObject> ("Target").name);
+		Assert.False (Find ("Human").GetComponentInChildren<AIRig> ().AI.IsActive);
+	}
+
+	[Fact]
+	public void Job19_PauseMenuOpensTogglesSettingsAndResumesOrCloses ()
+	{
+		Play (3);
+		Call ("Hud", "OnPauseClick");
+		Frames (2);
+		Assert.NotNull (Find ("LevelExit(Clone)"));
+		Assert.Equal (0f, Time.timeScale);
+		Assert.True (Variables.isPaused);
+		Assert.Equal ("Kill 3 Humans.", Find ("ObjectiveText").GetComponent<Text> ().text);
+		Call ("btnSound", "SetSound");
+		Assert.Equal (0, PlayerPrefs.GetInt ("isSound"));
+		Find ("TiltBar").GetComponent<Scrollbar> ().value = 0.5f;
+		Call ("TiltBar", "TiltSensitivityChanged");
+		Assert.Equal (0.5f, Riding.turnSpeed);
+		Call ("btn_Resume", "BtnOnClick");
+		Frames (1);
+		Assert.Null (Find ("LevelExit(Clone)"));
+		Assert.Equal (1f, Time.timeScale);
+		Assert.Equal (GameManager.GameState.GAMEPLAY, State);
+
+		Game.Run ("key escape");
+		Frames (1);
+		Assert.NotNull (Find ("LevelExit(Clone)"));
+		Game.Run ("key escape");
+		Frames (1);
+		Assert.Null (Find ("LevelExit(Clone)"));
+		Assert.False (Variables.isPaused);
+		Assert.True (Dragon.GetComponent<DragonController> ().enabled);
+
+		Call ("Hud", "OnPauseClick");
+		Frames (2);
+		Call ("btn_Home", "BtnOnClick");
+		Frames (2);
+		Assert.Equal ("MenuScene", Application.loadedLevelName);
+		Assert.Equal (GameManager.GameState.MAINMENU, State);
+	}
+
+	[Fact]
+	public void Job20_LevelCompleteGivesStarsAndRewardUnlocksAndGoesToTheNextLevel ()
+	{
+		UserPrefs.unlockLevelsArrays [0] = 3;
+		Play (2);
+		for (int i = 0; i < 2; i++) {
+			Find ("Archer").transform.position = Dragon.transform.position + Dragon.transform.forward * 15;
+			Call ("Hud", "OnFireClick");
+			Seconds (1);
+		}
+		Assert.NotNull (Find ("LevelComplete(Clone)"));
+		Assert.Equal (GameManager.GameState.LEVELCOMPLETE, State);
+		Assert.True (Find ("RightStar").GetComponent<Image> ().enabled);
+		Assert.Equal (600, UserPrefs.totalCoins);
+		Assert.Equal ("600", Find ("TotalCash").GetComponent<Text> ().text);
+		Assert.Equal (4, PlayerPrefs.GetInt ("unlockLevels0"));
+		Call ("LevelComplete(Clone)", "onNextBtnClick");
+		Frames (3);
+		Assert.Equal (3, UserPrefs.currentLevel);
+		Assert.Null (Find ("LevelComplete(Clone)"));
+		Assert.True (PreviewingLevels.isPreviewRunning);
+	}
+
+	[Theory]
+	[InlineData ("onHomeBtnClick", 1, "MenuScene", 3, false)]
+	[InlineData ("onUpgradeBtnClick", 1, "MenuScene", 3, false)]
+	[InlineData ("onRetryBtnClick", 1, "phoenix_env", 3, false)]
+	[InlineData ("onSkipBtnClick", 5, "phoenix_env", 4, false)]
+	[InlineData ("onSkipBtnClick", 1, "phoenix_env", 3, true)]
+	public void Job21_LevelFailButtons (string button, int unlocked, string scene, int level, bool lockedPopup)
+	{
+		UserPrefs.unlockLevelsArrays [0] = unlocked;
+		Play (3);
+		Call ("Manager", "LevelFail");
+		Frames (1);
+		Assert.Equal (0f, HudAlpha);
+		Seconds (2.1f);
+		Assert.Equal (0f, Time.timeScale);
+		Call ("LevelFail(Clone)", button);
+		Frames (3);
+		Assert.Equal (scene, Application.loadedLevelName);
+		Assert.Equal (level, UserPrefs.currentLevel);
+		Assert.Equal (lockedPopup, Find ("LockedLevelSkip(Clone)") != null);
+		Assert.Equal (1f, Time.timeScale);
+	}
+
+	[Fact]
+	public void Job22_QuestCompleteButtons ()
+	{
+		Play (3);
+		Object.Instantiate (Resources.Load ("uGUIMenus/QuestComplete"));
+		Frames (1);
+		Assert.Equal (1f, Find ("img_Share").GetComponent<CanvasGroup> ().alpha);
+		Call ("btn_Facebook", "OnBtnClick");
+		Assert.True (UserPrefs.isFbFan);
+		Call ("btn_Resume", "OnBtnClick");
+		Frames (1);
+		Assert.Null (Find ("QuestComplete(Clone)"));
+		Assert.Equal (GameManager.GameState.GAMEPLAY, State);
+	}
+
+	[Fact]
+	public void Job23_DeathOpensTheRevivalPopupAndAnAdRevives ()
+	{
+		Play (3);
+		Hud.reduceHealth (1.1f);
+		Frames (1);
+		Assert.NotNull (Find ("PlayerRevivalMenu(Clone)"));
+		Assert.True (PlayerRevivalListener.isRevivalPopUpCalled);
+		Assert.Equal (0f, Time.timeScale);
+		Assert.Null (Find ("Joystick"));
+		Assert.True (Dragon.GetComponent<Animator> ().GetBool (Constants.DragonAnimation.landDeath));
+		Call ("PlayerRevivalMenu(Clone)", "AdBasedRevivePlayer");
+		Frames (1);
+		Assert.Null (Find ("PlayerRevivalMenu(Clone)"));
+		Assert.NotNull (Find ("Joystick"));
+		Assert.Equal (1f, Hud.playerHealthBar.fillAmount);
+		Assert.False (PlayerRevivalListener.isRevivalPopUpCalled);
+		Assert.True (Dragon.GetComponent<Animator> ().GetBool (Constants.DragonAnimation.revive));
+	}
+
+	[Fact]
+	public void Job24_ScorePanelShowsAndHidesAfterTwoSeconds ()
+	{
+		Play (3);
+		CanvasGroup panel = Find ("ScorePanel").GetComponent<CanvasGroup> ();
+		Assert.Equal (0f, panel.alpha);
+		Call ("ScorePanel", "showEventPanel");
+		Call ("ScorePanel", "HideScore");
+		Seconds (1.9f);
+		Assert.Equal (1f, panel.alpha);
+		Seconds (0.2f);
+		Assert.Equal (0f, panel.alpha);
+	}
+
+	// Nothing in the game calls the NPCs' set-up and navigation: driven here as their owner would.
+	[Fact]
+	public void Job25_NpcsWanderFollowFleeWalkAndWakeNearThePlayer ()
+	{
+		Play (3);
+		NPCAlly ally = Find ("NPCAlly").GetComponent<NPCAlly> ();
+		ally.initializeComponents ();
+		ally.getPlayer ();
+		ally.setParameters (2, 4, 6, 1);
+		ally.useAnimator (true);
+		Vector3 p = ally.transform.position;
+		ally.navigate ();
+		Assert.True (ally.getNPCAnimation ().currentAnimationEquals ("IsLocomotion"));
+		Assert.NotEqual (p, ally.transform.position);
+		ally.followPlayer ();
+		ally.goAway ();
+		NPCQuest quest = Find ("NPCQuest").GetComponent<NPCQuest> ();
+		quest.initializeComponents ();
+		quest.setParameters (1, 0.5f);
+		quest.navigate ();
+		Seconds (0.55f);
+		quest.navigate ();
+		Assert.True (quest.getNPCAnimation ().currentAnimationEquals ("IsIdle"));
+
+		NPCHealth health = new NPCHealth (100);
+		health.reduceHealth (100);
+		Assert.True (health.getDeathStatus ());
+		ally.getNPCAnimation ().turnOffAnimator ();
+		ally.transform.position = Dragon.transform.position + new Vector3 (0, 0, 100);
+		new GameObject ("Waker").AddComponent<NPCManager> ();
+		Frames (1);
+		Assert.True (ally.GetComponent<Animator> ().enabled);
+	}
+
+	// Nothing in the game calls Player's joystick walking: driven here as its owner would.
+	[Fact]
+	public void Job26_JoystickWalksThePlayer ()
+	{
+		Play (3);
+		GameObject walker = new GameObject ("Walker");
+		walker.AddComponent<CharacterController> ();
+		walker.AddComponent<Animator> ();
+		Player p = walker.AddComponent<Player> ();
+		p.InitializeJoystick ();
+		p.InitializeComponents ();
+		p.IntializeParamters (5);
+		p.joystick.position = new Vector2 (1, 1);
+		p.NavigatePlayer ();
+		Assert.True (walker.transform.position.z > 0);
+		Assert.True (walker.transform.eulerAngles.y > 0);
+	}
+
+	// Nothing in the game queues an enemy: driven here as its owner would.
+	[Fact]
+	public void Job27_QueuedEnemyRespawnsAfterTenSeconds ()
+	{
+		Play (3);
+		Find ("SpawnManager").GetComponent<SpawnManager> ().saveEnemyTransform (new EnemyBO { enemyName = EnemyBO.Enemies.SHARK, enemyPosition = new Vector3 (5, 0, 5), enemyRotation = Quaternion.identity });
+		Seconds (9.9f);
+		Assert.Null (Find ("Shark(Clone)"));
+		Seconds (0.2f);
+		Assert.Equal (new Vector3 (5, 0, 5), Find ("Shark(Clone)").transform.position);
+	}
+
+	[Theory]
+	[InlineData ("Fly", "enter", "Walk")]
+	[InlineData ("Fly", "exit", "Idle")]
+	[InlineData ("Idle", "enter", "jumpClawsAttack")]
+	[InlineData ("Idle", "exit", "Idle")]
+	[InlineData ("Walk", "enter", "glide")]
+	[InlineData ("Glide", "enter", "Takeoff")]
+	[InlineData ("TakeOff", "enter", "WalkBeakAttack")]
+	[InlineData ("Landing", "enter", "fly")]
+	[InlineData ("LandAttack", "enter", "firebreath")]
+	[InlineData ("LandBreath", "enter", "landing")]
+	[InlineData ("FireBreath", "enter", "Idle")]
+	[InlineData ("AirDeath", "enter", "deathAirToFall")]
+	[InlineData ("AirDeath", "exit", "deathAirToFall")]
+	[InlineData ("UndoDeathAir", "enter", "fly")]
+	[InlineData ("Revive", "exit", "death")]
+	public void Job28_StateBehavioursResetTheirParameters (string behaviour, string phase, string parameter)
+	{
+		Animator animator = new GameObject ("Model").AddComponent<Animator> ();
+		animator.SetBool (parameter, true);
+		Game.Run ("state " + behaviour + " " + phase + " Model");
+		Assert.False (animator.GetBool (parameter));
+	}
+
+	[Theory]
+	[InlineData (Variables.ModeType.CAREERMODE, "LevelFail(Clone)", GameManager.GameState.TIMEOVER)]
+	[InlineData (Variables.ModeType.FREEMODE, "LevelComplete(Clone)", GameManager.GameState.LEVELCOMPLETE)]
+	public void TimerEndFailsACareerLevelAndCompletesFreeMode (Variables.ModeType mode, string panel, GameManager.GameState state)
+	{
+		Variables.currentModeType = mode;
+		Play (2);
+		Seconds (60.5f);
+		Assert.Null (Find (panel));
+		Seconds (1);
+		Assert.NotNull (Find (panel));
+		Assert.Equal (state, State);
+	}
+
+	[Theory]
+	[InlineData (2, 3, 4, true)]
+	[InlineData (1, 3, 3, true)]
+	[InlineData (17, 18, 18, false)]
+	public void CompletingTheHighestUnlockedLevelUnlocksTheNextUpToTheLast (int level, int unlocked, int after, bool nextShown)
+	{
+		UserPrefs.unlockLevelsArrays [0] = unlocked;
+		Play (level);
+		Call ("Manager", "LevelCompleted");
+		Frames (2);
+		Assert.Equal (after, UserPrefs.unlockLevelsArrays [0]);
+		Assert.Equal (nextShown, Find ("btnNext").GetComponent<Button> ().interactable);
+	}
+
+	[Theory]
+	[InlineData (10, 3)]
+	[InlineData (25, 2)]
+	[InlineData (45, 1)]
+	public void StarsAndRewardGoByTheTimeLeft (float elapsed, int stars)
+	{
+		Play (2);
+		Seconds (elapsed);
+		Call ("Manager", "LevelCompleted");
+		Frames (1);
+		Assert.Equal (stars > 1, Find ("MiddleStar").GetComponent<Image> ().enabled);
+		Assert.Equal (stars > 2, Find ("RightStar").GetComponent<Image> ().enabled);
+		Assert.Equal (300 + 100 * stars, UserPrefs.totalCoins);
+		Assert.Equal ((300 + 100 * stars).ToString (), Find ("LevelReward").GetComponent<Text> ().text);
+	}
+
+	[Theory]
+	[InlineData (Variables.ModeType.CAREERMODE, true)]
+	[InlineData (Variables.ModeType.FREEMODE, false)]
+	public void KillingTheLevelsTargetCountCompletesACareerLevel (Variables.ModeType mode, bool completes)
+	{
+		Variables.currentModeType = mode;
+		Play (0);
+		for (int i = 1; i <= 3; i++) {
+			Kill ("Barrel" + i);
+		}
+		Frames (1);
+		Assert.Null (Find ("LevelComplete(Clone)"));
+		Kill ("Barrel4");
+		Frames (1);
+		Assert.Equal (completes, Find ("LevelComplete(Clone)") != null);
+	}
+
+	[Fact]
+	public void TopSpeedPays25CoinsOncePerGallop ()
+	{
+		Play (3);
+		Riding.translateSpeed = 13.9f;
+		Call ("Hud", "onFastRunBtnDown");
+		Frames (50);
+		Assert.Equal (25, UserPrefs.totalCoins);
+		Call ("Hud", "onFastRunBtnUp");
+		Riding.translateSpeed = 10;
+		Frames (1);
+		Call ("Hud", "onFastRunBtnDown");
+		Riding.translateSpeed = 13.9f;
+		Frames (1);
+		Assert.Equal (50, PlayerPrefs.GetInt ("totalCoins"));
+	}
+}
