@@ -19,7 +19,7 @@ public static class GameplayScene
 		for (int i = 1; i <= 3; i++) {
 			Build.Prefab ("Players/Dragon" + i, "Player", Dragon);
 		}
-		Build.Prefab ("Enemies/Shark", "Monster", s => s.AddComponent<BoxCollider> ());
+		Build.Prefab ("Enemies/Shark", null, s => s.AddComponent<BoxCollider> ());
 		Build.Prefab ("JumpTutorial", "JumpTutorial", t => Build.Text (t, "Title", "Swipe up to jump"));
 		Build.Prefab ("uGUIMenus/LevelExit", "LevelExit", LevelExit);
 		Build.Prefab ("uGUIMenus/LevelComplete", "LevelComplete", m => {
@@ -106,6 +106,7 @@ public static class GameplayScene
 		Box ("OuterWall", "OuterWall", new Vector3 (70, 5, 0), new Vector3 (1, 10, 5), true);
 		Box ("InnerWall", "InnerWall", new Vector3 (80, 5, 0), new Vector3 (1, 10, 5), true);
 		Box ("HorseStable", null, new Vector3 (90, 1, 0), new Vector3 (5, 2, 5), true).AddComponent<HorseStable> ();
+		// Out of NPCManager's reach at the start: nothing sets an NPC up, so waking one would throw.
 		Npc<NPCAlly> ("NPCAlly", new Vector3 (0, 1, 500));
 		Npc<NPCQuest> ("NPCQuest", new Vector3 (10, 1, 500));
 		Build.Obj ("SpawnManager").AddComponent<SpawnManager> ().shark = (GameObject)Resources.Load ("Enemies/Shark");
@@ -113,6 +114,7 @@ public static class GameplayScene
 		calibration.AddComponent<CalibrationMenuListener> ().calibrationText = Build.Text (calibration, "CalibrationText", "Hold the device level");
 	}
 
+	// The HUD; its buttons call EventHandler on this object (call Hud OnPauseClick, OnFireClick...).
 	static GameObject Hud ()
 	{
 		GameObject hud = Build.Obj ("Hud", null, "Hud");
@@ -130,9 +132,6 @@ public static class GameplayScene
 		h.enemyHealthPanel = Build.Obj ("EnemyHealthPanel", hud).AddComponent<CanvasGroup> ();
 		h.enemyHealthBar = Build.Image (h.enemyHealthPanel.gameObject, "EnemyHealthBar");
 		h.enemyHealthBarBG = Build.Image (h.enemyHealthPanel.gameObject, "EnemyHealthBarBG");
-		foreach (string name in new[] { "btn_Pause", "btn_Camera", "btn_Fire", "btn_Fast", "btn_Slow", "btn_Attack" }) {
-			Build.Button (hud, name);
-		}
 		GameObject score = Build.Obj ("ScorePanel", hud);
 		ScoreEventManager s = score.AddComponent<ScoreEventManager> ();
 		s.eventCanvasGroup = score.AddComponent<CanvasGroup> ();

@@ -9,7 +9,7 @@ public class DragonController : MonoBehaviour
 	[HideInInspector]
 	public Transform targetToGrab;
 	public DragonAnimationCotroller ModelAnimationController;
-	public float grabSpeed = 30;
+	const float grabSpeed = 30;
 	int groundContacts;
 
 	void Update ()

@@ -4,7 +4,7 @@ public class FireballObject : MonoBehaviour
 {
 	[HideInInspector]
 	public Vector3 TargetPosition;
-	public float speed = 40;
+	const float speed = 40;
 
 	void Update ()
 	{

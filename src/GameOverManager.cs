@@ -29,7 +29,8 @@ public class GameOverManager : MonoBehaviour
 		}
 		isOver = true;
 		Variables.isLevelComplete = true;
-		SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.LEVELCOMPLETIONSOUND, GameManager.GameState.LEVELCOMPLETE);
+		// Until the game is rated, the back key on the level-complete panel asks for a rating.
+		SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.LEVELCOMPLETIONSOUND, UserPrefs.isRatesUS ? GameManager.GameState.LEVELCOMPLETE : GameManager.GameState.RATEUS);
 		GetComponent<Refrences> ().Player.GetComponent<PlayerController> ().LevelComplete = true;
 		Instantiate (Resources.Load ("uGUIMenus/LevelComplete"));
 	}

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class LookTowardsPlayer : MonoBehaviour
 {
-	public float turnSpeed = 5;
+	const float turnSpeed = 5;
 	Transform player;
 
 	void Start ()

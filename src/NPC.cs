@@ -13,6 +13,11 @@ public class NPC : MonoBehaviour {
 
     protected bool isActive;
 
+    void Awake()
+    {
+        initializeComponents();
+    }
+
     public virtual void navigate()
     {
     }

@@ -4,7 +4,7 @@ public class SmoothFollow : MonoBehaviour
 {
 	static readonly float[] distances = { 10, 14, 18, 8, 12, 16, 22, 6 };
 	static readonly float[] heights = { 4, 6, 8, 2, 10, 3, 12, 1 };
-	public float damping = 3;
+	const float damping = 3;
 	float distance, height;
 	Transform target;
 

@@ -293,7 +293,7 @@ public class GameplayTests : TestBase
 			Seconds (1);
 		}
 		Assert.NotNull (Find ("LevelComplete(Clone)"));
-		Assert.Equal (GameManager.GameState.LEVELCOMPLETE, State);
+		Assert.Equal (GameManager.GameState.RATEUS, State);
 		Assert.True (Find ("RightStar").GetComponent<Image> ().enabled);
 		Assert.Equal (600, UserPrefs.totalCoins);
 		Assert.Equal ("600", Find ("TotalCash").GetComponent<Text> ().text);
@@ -471,6 +471,7 @@ public class GameplayTests : TestBase
 	public void TimerEndFailsACareerLevelAndCompletesFreeMode (Variables.ModeType mode, string panel, GameManager.GameState state)
 	{
 		Variables.currentModeType = mode;
+		UserPrefs.isRatesUS = true;
 		Play (2);
 		Seconds (60.5f);
 		Assert.Null (Find (panel));

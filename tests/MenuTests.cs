@@ -209,8 +209,9 @@ public class MenuTests : TestBase
 		string url = null;
 		System.Action<string> log = StandIn.Log;
 		StandIn.Log = l => url = l.StartsWith ("Application.OpenURL") ? l : url;
-		ToMainMenu ();
-		SingeltonBase<GameManager>.Instance.ChangeState (S.RATEUS);
+		PlayLevel (3);
+		Call ("Manager", "LevelCompleted");
+		Assert.Equal (S.RATEUS, State);
 		Back ();
 		Call ("RateUsConfirmation(Clone)", "onBtnYes");
 		Frames (1);
