@@ -106,9 +106,13 @@ public static class GameplayScene
 		Box ("OuterWall", "OuterWall", new Vector3 (70, 5, 0), new Vector3 (1, 10, 5), true);
 		Box ("InnerWall", "InnerWall", new Vector3 (80, 5, 0), new Vector3 (1, 10, 5), true);
 		Box ("HorseStable", null, new Vector3 (90, 1, 0), new Vector3 (5, 2, 5), true).AddComponent<HorseStable> ();
-		// Out of NPCManager's reach at the start: nothing sets an NPC up, so waking one would throw.
-		Npc<NPCAlly> ("NPCAlly", new Vector3 (0, 1, 500));
-		Npc<NPCQuest> ("NPCQuest", new Vector3 (10, 1, 500));
+		// Asleep (animator off) until NPCManager wakes those near the player.
+		Npc<NPCAlly> ("NPCAlly", new Vector3 (20, 1, -100));
+		Npc<NPCQuest> ("NPCQuest", new Vector3 (30, 1, -100));
+		GameObject walker = Build.Obj ("Walker");
+		walker.AddComponent<CharacterController> ();
+		walker.AddComponent<Animator> ();
+		walker.AddComponent<Player> ();
 		Build.Obj ("SpawnManager").AddComponent<SpawnManager> ().shark = (GameObject)Resources.Load ("Enemies/Shark");
 		GameObject calibration = Build.Obj ("CalibrationPanel");
 		calibration.AddComponent<CalibrationMenuListener> ().calibrationText = Build.Text (calibration, "CalibrationText", "Hold the device level");
@@ -122,6 +126,7 @@ public static class GameplayScene
 		EventHandler h = hud.AddComponent<EventHandler> ();
 		h.enemyImages = new[] { Build.Sprite ("Skeleton"), Build.Sprite ("Red_monster"), Build.Sprite ("Enemy_Dragon"), Build.Sprite ("Enemy") };
 		h.levelTimer = Build.Text (hud, "LevelTimer");
+		Build.Text (hud, "FPS").gameObject.AddComponent<CSharpFPS> ();
 		h.LoadingImage = Build.Image (hud, "LoadingImage").gameObject;
 		Build.Text (h.LoadingImage, "LoadingText", "Loading...");
 		h.staminaBar = Build.Image (hud, "StaminaBar");
@@ -250,7 +255,7 @@ public static class GameplayScene
 		n.transform.position = position;
 		n.AddComponent<BoxCollider> ();
 		n.AddComponent<Rigidbody> ();
-		n.AddComponent<Animator> ();
+		n.AddComponent<Animator> ().enabled = false;
 		n.AddComponent<T> ();
 	}
 

@@ -57,6 +57,9 @@ public static class Game
 		case "tilt":
 			StandIn.SetAcceleration (new Vector3 (Float (w [1]), 0, 0));
 			return "tilt " + w [1];
+		case "joystick":
+			UnityEngine.Object.FindObjectOfType<EasyMobileJoystick> ().position = new Vector2 (Float (w [1]), Float (w [2]));
+			return "joystick " + w [1] + " " + w [2];
 		case "touch":
 			Touch touch = new Touch ();
 			touch.phase = (TouchPhase)Enum.Parse (typeof(TouchPhase), w [1], true);

@@ -66,11 +66,9 @@ public class CoreTests : TestBase
 	[Fact]
 	public void FpsCounterShowsTheFrameRate ()
 	{
-		StartGame ();
-		Text fps = new GameObject ("FPS").AddComponent<Text> ();
-		fps.gameObject.AddComponent<CSharpFPS> ();
+		PlayLevel (3);
 		Seconds (1);
-		Assert.Equal ("FPS = 50.00", fps.text);
+		Assert.Equal ("FPS = 50.00", Find ("FPS").GetComponent<Text> ().text);
 		Assert.Equal (60, Application.targetFrameRate);
 	}
 

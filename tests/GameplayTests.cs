@@ -383,7 +383,7 @@ public class GameplayTests : TestBase
 	{
 		Play (3);
 		NPCAlly ally = Find ("NPCAlly").GetComponent<NPCAlly> ();
-		ally.initializeComponents ();
+		Assert.True (ally.GetComponent<Animator> ().enabled);
 		ally.getPlayer ();
 		ally.setParameters (2, 4, 6, 1);
 		ally.useAnimator (true);
@@ -394,7 +394,6 @@ public class GameplayTests : TestBase
 		ally.followPlayer ();
 		ally.goAway ();
 		NPCQuest quest = Find ("NPCQuest").GetComponent<NPCQuest> ();
-		quest.initializeComponents ();
 		quest.setParameters (1, 0.5f);
 		quest.navigate ();
 		Seconds (0.55f);
@@ -404,11 +403,6 @@ public class GameplayTests : TestBase
 		NPCHealth health = new NPCHealth (100);
 		health.reduceHealth (100);
 		Assert.True (health.getDeathStatus ());
-		ally.getNPCAnimation ().turnOffAnimator ();
-		ally.transform.position = Dragon.transform.position + new Vector3 (0, 0, 100);
-		new GameObject ("Waker").AddComponent<NPCManager> ();
-		Frames (1);
-		Assert.True (ally.GetComponent<Animator> ().enabled);
 	}
 
 	// Nothing in the game calls Player's joystick walking: driven here as its owner would.
@@ -416,15 +410,12 @@ public class GameplayTests : TestBase
 	public void Job26_JoystickWalksThePlayer ()
 	{
 		Play (3);
-		GameObject walker = new GameObject ("Walker");
-		walker.AddComponent<CharacterController> ();
-		walker.AddComponent<Animator> ();
-		Player p = walker.AddComponent<Player> ();
-		p.InitializeJoystick ();
-		p.InitializeComponents ();
-		p.IntializeParamters (5);
-		p.joystick.position = new Vector2 (1, 1);
-		p.NavigatePlayer ();
+		GameObject walker = Find ("Walker");
+		Call ("Walker", "InitializeJoystick");
+		Call ("Walker", "InitializeComponents");
+		Call ("Walker", "IntializeParamters", "5");
+		Game.Run ("joystick 1 1");
+		Call ("Walker", "NavigatePlayer");
 		Assert.True (walker.transform.position.z > 0);
 		Assert.True (walker.transform.eulerAngles.y > 0);
 	}
