@@ -116,10 +116,14 @@ public static class Game
 	{
 		GameObject go = GameObject.Find (target);
 		if (go == null) {
-			return Member (GameType (target), null, member);
+			Type type = GameType (target);
+			// A component type stands for its live instance (show GameManager currentGameState).
+			bool live = typeof(Component).IsAssignableFrom (type) && type.GetField (member, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static) == null;
+			return Member (type, live ? UnityEngine.Object.FindObjectOfType (type) : null, member);
 		}
+		BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 		foreach (object o in new object[] { go }.Concat (go.GetComponents<Component> ())) {
-			if (o.GetType ().GetField (member) != null || o.GetType ().GetProperty (member) != null) {
+			if (o.GetType ().GetField (member, flags) != null || o.GetType ().GetProperty (member, flags) != null) {
 				return Member (o.GetType (), o, member);
 			}
 		}
