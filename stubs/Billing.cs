@@ -1,4 +1,5 @@
-// Stand-in of the in-app billing plugin: the store answers every purchase unpaid; only a test may replace Answer.
+// Stand-in of the in-app billing plugin: the store answers every purchase unpaid, on the next frame as a
+// store's answer comes later; only a test may replace Answer.
 using UnityEngine;
 
 namespace InAppBilling
@@ -10,9 +11,22 @@ namespace InAppBilling
 		public static void Purchase (string productId, System.Action<string, bool> onResult)
 		{
 			Debug.Log ("Store.Purchase " + productId);
-			onResult (productId, Answer (productId));
+			bool paid = Answer (productId);
+			GameObject answer = new GameObject ("StoreAnswer") { hideFlags = HideFlags.HideAndDontSave };
+			answer.AddComponent<StoreAnswer> ().Deliver = () => onResult (productId, paid);
 		}
 
 		public static bool RestorePurchases () => false;
+	}
+
+	class StoreAnswer : MonoBehaviour
+	{
+		public System.Action Deliver;
+
+		void Start ()
+		{
+			Deliver ();
+			Destroy (gameObject);
+		}
 	}
 }

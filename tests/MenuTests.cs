@@ -349,6 +349,7 @@ public class MenuTests : TestBase
 		Assert.Equal (package, asked);
 		Assert.Equal (new[] { true, true, true }, UserPrefs.playerUnlockArray);
 		Assert.Equal (S.PLAYERSELECTIONMENU, State);
+		Assert.Null (Find ("BuyPanel"));
 	}
 
 	[Theory]
