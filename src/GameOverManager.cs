@@ -8,9 +8,6 @@ public class GameOverManager : MonoBehaviour
 	void Awake ()
 	{
 		Variables.isLevelComplete = false;
-		Variables.isLevelFail = false;
-		Variables.isLevelSuccessfull = false;
-		Variables.isPaused = false;
 		Variables.isNear = false;
 	}
 

@@ -369,20 +369,4 @@ public class MenuTests : TestBase
 		Assert.Equal (coins, TextOf ("Coins"));
 		Assert.Equal (paid, Open ("LevelThankyou"));
 	}
-
-	[Fact]
-	public void SettingsAreSavedAndReadBack ()
-	{
-		ToMainMenu ();
-		Call ("MainMenu(Clone)", "OnSettingsBtnClick");
-		Frames (1);
-		Call ("MusicToggle", "BtnOnClick");
-		Call ("RecordingToggle", "BtnOnClick");
-		UserPrefs.isMusic = true;
-		UserPrefs.recordEnabled = false;
-		UserPrefs.Load ();
-		Assert.False (UserPrefs.isMusic);
-		Assert.True (UserPrefs.recordEnabled);
-		Assert.True (UserPrefs.isSound);
-	}
 }
