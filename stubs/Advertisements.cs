@@ -5,7 +5,6 @@ namespace UnityEngine.Advertisements
 	{
 		public static bool isInitialized { get; private set; }
 		public static void Initialize (string gameId, bool testMode) => isInitialized = true;
-		public static bool IsReady (string zoneId) => isInitialized;
 		public static void Show (string zoneId, ShowOptions options)
 		{
 			Debug.Log ("Advertisement.Show " + zoneId);
@@ -18,5 +17,5 @@ namespace UnityEngine.Advertisements
 		public System.Action<ShowResult> resultCallback;
 	}
 
-	public enum ShowResult { Failed, Skipped, Finished }
+	public enum ShowResult { Finished }
 }

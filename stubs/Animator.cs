@@ -11,7 +11,6 @@ namespace UnityEngine
 	{
 		public virtual void OnStateEnter (Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
 		public virtual void OnStateExit (Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-		public virtual void OnStateUpdate (Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
 	}
 
 	public class Animator : Behaviour
@@ -25,10 +24,7 @@ namespace UnityEngine
 		public bool GetBool (string name) => Get (name) != 0f;
 		public void SetFloat (string name, float value) => parameters [name] = value;
 		public float GetFloat (string name) => Get (name);
-		public void SetInteger (string name, int value) => parameters [name] = value;
-		public int GetInteger (string name) => (int)Get (name);
 		public void SetTrigger (string name) => parameters [name] = 1f;
-		public void ResetTrigger (string name) => parameters [name] = 0f;
 		public bool HasState (int layerIndex, int stateID) => false;
 		public int GetLayerIndex (string layerName) => 0;
 

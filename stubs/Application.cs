@@ -22,16 +22,13 @@ namespace UnityEngine
 		public static float time => (float)now;
 		public static float unscaledTime => (float)unscaled;
 		public static float deltaTime => dt;
-		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float timeScale { get { return scale; } set { scale = value; } }
-		public static int frameCount => frames;
 		internal static void Reset ()
 		{
 			now = unscaled = 0;
 			dt = StandIn.FrameTime;
 			scale = 1f;
 			frames = 0;
-			fixedDeltaTime = 0.02f;
 		}
 	}
 
@@ -49,7 +46,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log (object message, Object context = null) => StandIn.Log (Text (message));
-		public static void LogWarning (object message, Object context = null) => StandIn.Log ("Warning: " + Text (message));
 		public static void LogError (object message, Object context = null) => StandIn.Log ("Error: " + Text (message));
 		static string Text (object message) => message is null ? "Null" : message.ToString ();
 	}

@@ -7,7 +7,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public AudioClip lastPlayed;
-		public bool mute, loop;
+		public bool mute;
 		public float volume = 1f;
 		bool playing;
 		public bool isPlaying => playing;

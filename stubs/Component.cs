@@ -11,16 +11,11 @@ namespace UnityEngine
 		internal bool awoken;
 		public GameObject gameObject => go;
 		public Transform transform => go.tr;
-		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public T GetComponent<T> () => go.GetComponent<T> ();
 		public Component GetComponent (Type type) => go.GetComponent (type);
-		public T[] GetComponents<T> () => go.GetComponents<T> ();
 		public T GetComponentInChildren<T> (bool includeInactive = false) => go.GetComponentInChildren<T> (includeInactive);
 		public T[] GetComponentsInChildren<T> (bool includeInactive = false) => go.GetComponentsInChildren<T> (includeInactive);
-		public T GetComponentInParent<T> () => go.GetComponentInParent<T> ();
 		public bool CompareTag (string tag) => go.tag == tag;
-		public void SendMessage (string methodName) => go.SendMessage (methodName);
-		public void SendMessage (string methodName, object value) => go.SendMessage (methodName, value);
 		// What a built-in component does when its object first becomes active in the scene.
 		internal virtual void OnAwake () { }
 	}
@@ -32,7 +27,6 @@ namespace UnityEngine
 			get { return m_Enabled; }
 			set { if (m_Enabled == value) return; m_Enabled = value; StandIn.Sync (this); }
 		}
-		public bool isActiveAndEnabled => m_Enabled && go.activeInHierarchy;
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -42,12 +36,10 @@ namespace UnityEngine
 		public void InvokeRepeating (string methodName, float time, float repeatRate) => StandIn.invokes.Add (new StandIn.Invocation (this, methodName, time, repeatRate));
 		public void CancelInvoke () => StandIn.invokes.RemoveAll (i => ReferenceEquals (i.owner, this));
 		public void CancelInvoke (string methodName) => StandIn.invokes.RemoveAll (i => ReferenceEquals (i.owner, this) && i.name == methodName);
-		public bool IsInvoking () => StandIn.invokes.Exists (i => ReferenceEquals (i.owner, this));
 		public bool IsInvoking (string methodName) => StandIn.invokes.Exists (i => ReferenceEquals (i.owner, this) && i.name == methodName);
 		public Coroutine StartCoroutine (IEnumerator routine) => StandIn.StartCoroutine (this, routine);
 		public void StopCoroutine (Coroutine routine) { if (!(routine is null) && ReferenceEquals (routine.owner, this)) StandIn.StopRoutines (r => r == routine); }
 		public void StopCoroutine (IEnumerator routine) => StandIn.StopRoutines (r => ReferenceEquals (r.owner, this) && r.root == routine);
-		public void StopAllCoroutines () => StandIn.StopRoutines (r => ReferenceEquals (r.owner, this));
 		public static void print (object message) => Debug.Log (message);
 	}
 
@@ -76,6 +68,5 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }
-		public float progress { get; internal set; }
 	}
 }

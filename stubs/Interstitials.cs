@@ -6,7 +6,6 @@ public static class MoPub
 {
 	static readonly HashSet<string> requested = new HashSet<string> ();
 	public static void RequestInterstitialAd (string adUnitId) => requested.Add (adUnitId);
-	public static bool IsInterstitialReady (string adUnitId) => requested.Contains (adUnitId);
 	public static void ShowInterstitialAd (string adUnitId)
 	{
 		if (requested.Remove (adUnitId)) Debug.Log ("MoPub interstitial shown " + adUnitId);

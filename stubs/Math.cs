@@ -9,19 +9,10 @@ namespace UnityEngine
 		public float x, y;
 		public Vector2 (float x, float y) { this.x = x; this.y = y; }
 		public static Vector2 zero => new Vector2 (0, 0);
-		public static Vector2 one => new Vector2 (1, 1);
-		public static Vector2 up => new Vector2 (0, 1);
-		public static Vector2 right => new Vector2 (1, 0);
 		public float sqrMagnitude => x * x + y * y;
 		public float magnitude => (float)Math.Sqrt (sqrMagnitude);
-		public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
-		public void Set (float x, float y) { this.x = x; this.y = y; }
-		public static float Distance (Vector2 a, Vector2 b) => (a - b).magnitude;
-		public static Vector2 Lerp (Vector2 a, Vector2 b, float t) => a + (b - a) * Mathf.Clamp01 (t);
-		public static Vector2 MoveTowards (Vector2 a, Vector2 b, float maxDelta) { Vector2 d = b - a; float m = d.magnitude; return m <= maxDelta || m == 0 ? b : a + d / m * maxDelta; }
 		public static Vector2 operator + (Vector2 a, Vector2 b) => new Vector2 (a.x + b.x, a.y + b.y);
 		public static Vector2 operator - (Vector2 a, Vector2 b) => new Vector2 (a.x - b.x, a.y - b.y);
-		public static Vector2 operator - (Vector2 a) => new Vector2 (-a.x, -a.y);
 		public static Vector2 operator * (Vector2 a, float d) => new Vector2 (a.x * d, a.y * d);
 		public static Vector2 operator * (float d, Vector2 a) => new Vector2 (a.x * d, a.y * d);
 		public static Vector2 operator / (Vector2 a, float d) => new Vector2 (a.x / d, a.y / d);
@@ -42,24 +33,19 @@ namespace UnityEngine
 		public static Vector3 zero => new Vector3 (0, 0, 0);
 		public static Vector3 one => new Vector3 (1, 1, 1);
 		public static Vector3 forward => new Vector3 (0, 0, 1);
-		public static Vector3 back => new Vector3 (0, 0, -1);
 		public static Vector3 up => new Vector3 (0, 1, 0);
-		public static Vector3 down => new Vector3 (0, -1, 0);
 		public static Vector3 right => new Vector3 (1, 0, 0);
-		public static Vector3 left => new Vector3 (-1, 0, 0);
 		public float sqrMagnitude => x * x + y * y + z * z;
 		public float magnitude => (float)Math.Sqrt (sqrMagnitude);
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 		public void Set (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public static float Distance (Vector3 a, Vector3 b) => (a - b).magnitude;
-		public static float Dot (Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 		public static Vector3 Cross (Vector3 a, Vector3 b) => new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		public static Vector3 Scale (Vector3 a, Vector3 b) => new Vector3 (a.x * b.x, a.y * b.y, a.z * b.z);
 		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp01 (t);
 		public static Vector3 MoveTowards (Vector3 a, Vector3 b, float maxDelta) { Vector3 d = b - a; float m = d.magnitude; return m <= maxDelta || m == 0 ? b : a + d / m * maxDelta; }
 		public static Vector3 operator + (Vector3 a, Vector3 b) => new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator - (Vector3 a, Vector3 b) => new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z);
-		public static Vector3 operator - (Vector3 a) => new Vector3 (-a.x, -a.y, -a.z);
 		public static Vector3 operator * (Vector3 a, float d) => new Vector3 (a.x * d, a.y * d, a.z * d);
 		public static Vector3 operator * (float d, Vector3 a) => new Vector3 (a.x * d, a.y * d, a.z * d);
 		public static Vector3 operator / (Vector3 a, float d) => new Vector3 (a.x / d, a.y / d, a.z / d);
@@ -96,7 +82,6 @@ namespace UnityEngine
 				}
 				return new Vector3 (Deg (ex), Deg (ey), Deg (ez));
 			}
-			set { this = Euler (value); }
 		}
 		static float Deg (double r) { double d = r * 180 / Math.PI % 360; if (d < 0) d += 360; return d >= 359.99995 || d == 0 ? 0f : (float)d; }
 
@@ -107,26 +92,11 @@ namespace UnityEngine
 			return m > 1e-6f ? new Quaternion (q.x / m, q.y / m, q.z / m, q.w / m) : identity;
 		}
 		public static Quaternion Inverse (Quaternion q) { float n = Dot (q, q); return new Quaternion (-q.x / n, -q.y / n, -q.z / n, q.w / n); }
-		public static Quaternion AngleAxis (float angle, Vector3 axis)
-		{
-			Vector3 n = axis.normalized; double h = angle * Math.PI / 360; float s = (float)Math.Sin (h);
-			return new Quaternion (n.x * s, n.y * s, n.z * s, (float)Math.Cos (h));
-		}
 		public static Quaternion Lerp (Quaternion a, Quaternion b, float t)
 		{
 			t = Mathf.Clamp01 (t);
 			if (Dot (a, b) < 0) b = new Quaternion (-b.x, -b.y, -b.z, -b.w);
 			return Norm (new Quaternion (a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
-		}
-		public static Quaternion Slerp (Quaternion a, Quaternion b, float t)
-		{
-			t = Mathf.Clamp01 (t);
-			float d = Dot (a, b);
-			if (d < 0) { b = new Quaternion (-b.x, -b.y, -b.z, -b.w); d = -d; }
-			if (d > 0.9995f) return Lerp (a, b, t);
-			double th = Math.Acos (d), s = Math.Sin (th);
-			float wa = (float)(Math.Sin ((1 - t) * th) / s), wb = (float)(Math.Sin (t * th) / s);
-			return new Quaternion (wa * a.x + wb * b.x, wa * a.y + wb * b.y, wa * a.z + wb * b.z, wa * a.w + wb * b.w);
 		}
 		public static Quaternion LookRotation (Vector3 forward) => LookRotation (forward, Vector3.up);
 		public static Quaternion LookRotation (Vector3 forward, Vector3 upwards)
@@ -182,16 +152,9 @@ namespace UnityEngine
 		public static float Clamp01 (float value) => Clamp (value, 0f, 1f);
 		public static float Abs (float f) => Math.Abs (f);
 		public static int Abs (int i) => Math.Abs (i);
-		public static float Min (float a, float b) => a < b ? a : b;
-		public static int Min (int a, int b) => a < b ? a : b;
 		public static float Max (float a, float b) => a > b ? a : b;
 		public static int Max (int a, int b) => a > b ? a : b;
 		public static int CeilToInt (float f) => (int)Math.Ceiling (f);
-		public static int FloorToInt (float f) => (int)Math.Floor (f);
-		public static int RoundToInt (float f) => (int)Math.Round (f);
-		public static bool Approximately (float a, float b) => Math.Abs (b - a) < Math.Max (1E-06f * Math.Max (Math.Abs (a), Math.Abs (b)), float.Epsilon * 8f);
-		public static float MoveTowards (float current, float target, float maxDelta) => Math.Abs (target - current) <= maxDelta ? target : current + Math.Sign (target - current) * maxDelta;
-		public static float Sign (float f) => f >= 0f ? 1f : -1f;
 		public static float Atan2 (float y, float x) => (float)Math.Atan2 (y, x);
 	}
 
@@ -201,8 +164,6 @@ namespace UnityEngine
 		public Color (float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 		public Color (float r, float g, float b) : this (r, g, b, 1f) { }
 		public static Color white => new Color (1, 1, 1, 1);
-		public static Color black => new Color (0, 0, 0, 1);
-		public static Color clear => new Color (0, 0, 0, 0);
 		public static bool operator == (Color x, Color y) => x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a;
 		public static bool operator != (Color x, Color y) => !(x == y);
 		public override bool Equals (object o) => o is Color c && c == this;

@@ -4,7 +4,7 @@ using System;
 namespace UnityEngine
 {
 	[Flags]
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
+	public enum HideFlags { None = 0, DontSave = 52, HideAndDontSave = 61 }
 
 	public class Object
 	{
@@ -18,7 +18,6 @@ namespace UnityEngine
 			set { if (this is Component c) c.gameObject.name = value; else m_Name = value; }
 		}
 		public HideFlags hideFlags { get; set; }
-		public int GetInstanceID () => id;
 		public override string ToString () => name + " (" + GetType ().FullName + ")";
 		public override bool Equals (object other) => ReferenceEquals (this, other);
 		public override int GetHashCode () => id;
@@ -37,7 +36,6 @@ namespace UnityEngine
 		}
 
 		public static void Destroy (Object obj, float t = 0f) => StandIn.Destroy (obj, t);
-		public static void DestroyImmediate (Object obj) => StandIn.DestroyNow (obj);
 		public static void DontDestroyOnLoad (Object target)
 		{
 			GameObject g = target as GameObject ?? (target as Component)?.gameObject;
@@ -62,15 +60,11 @@ namespace UnityEngine
 	[AttributeUsage (AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage (AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage (AttributeTargets.Field)] public class HeaderAttribute : Attribute { public readonly string header; public HeaderAttribute (string header) { this.header = header; } }
-	[AttributeUsage (AttributeTargets.Field)] public class RangeAttribute : Attribute { public readonly float min, max; public RangeAttribute (float min, float max) { this.min = min; this.max = max; } }
-	[AttributeUsage (AttributeTargets.Field)] public class TooltipAttribute : Attribute { public readonly string tooltip; public TooltipAttribute (string tooltip) { this.tooltip = tooltip; } }
 
 	[AttributeUsage (AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
 	{
 		public Type m_Type0, m_Type1, m_Type2;
 		public RequireComponent (Type requiredComponent) { m_Type0 = requiredComponent; }
-		public RequireComponent (Type requiredComponent, Type requiredComponent2) : this (requiredComponent) { m_Type1 = requiredComponent2; }
-		public RequireComponent (Type requiredComponent, Type requiredComponent2, Type requiredComponent3) : this (requiredComponent, requiredComponent2) { m_Type2 = requiredComponent3; }
 	}
 }

@@ -34,16 +34,6 @@ namespace UnityEngine
 
 		public static void SetInt (string key, int value) => Set (key, "int", value.ToString (CultureInfo.InvariantCulture));
 		public static int GetInt (string key, int defaultValue = 0) { string v = Get (key, "int"); return v == null ? defaultValue : int.Parse (v, CultureInfo.InvariantCulture); }
-		public static void SetFloat (string key, float value) => Set (key, "float", value.ToString ("R", CultureInfo.InvariantCulture));
-		public static float GetFloat (string key, float defaultValue = 0f) { string v = Get (key, "float"); return v == null ? defaultValue : float.Parse (v, CultureInfo.InvariantCulture); }
-		public static void SetString (string key, string value) => Set (key, "string", value);
-		public static string GetString (string key, string defaultValue = "") => Get (key, "string") ?? defaultValue;
-		public static bool HasKey (string key) => Data.ContainsKey (key);
-		public static void DeleteKey (string key)
-		{
-			Data.Remove (key);
-			Save ();
-		}
 		public static void DeleteAll ()
 		{
 			Data.Clear ();

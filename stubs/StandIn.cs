@@ -532,7 +532,6 @@ namespace UnityEngine
 				}
 			}
 			op.isDone = true;
-			op.progress = 1f;
 		}
 	}
 }

@@ -15,7 +15,7 @@ namespace UnityEngine
 		public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
 		public Quaternion localRotation { get { return m_LocalRotation; } set { m_LocalRotation = Quaternion.Norm (value); } }
 		public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
-		public Vector3 localEulerAngles { get { return m_LocalRotation.eulerAngles; } set { localRotation = Quaternion.Euler (value); } }
+		public Vector3 localEulerAngles => m_LocalRotation.eulerAngles;
 		public Vector3 position {
 			get { return par is null ? m_LocalPosition : par.TransformPoint (m_LocalPosition); }
 			set { m_LocalPosition = par is null ? value : par.InverseTransformPoint (value); }
@@ -24,11 +24,10 @@ namespace UnityEngine
 			get { return par is null ? m_LocalRotation : par.rotation * m_LocalRotation; }
 			set { localRotation = par is null ? value : Quaternion.Inverse (par.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler (value); } }
+		public Vector3 eulerAngles => rotation.eulerAngles;
 		public Vector3 lossyScale => par is null ? m_LocalScale : Vector3.Scale (par.lossyScale, m_LocalScale);
 		public Vector3 forward => rotation * Vector3.forward;
 		public Vector3 right => rotation * Vector3.right;
-		public Vector3 up => rotation * Vector3.up;
 
 		public Vector3 TransformDirection (Vector3 direction) => rotation * direction;
 		public Vector3 TransformPoint (Vector3 p)
@@ -61,7 +60,6 @@ namespace UnityEngine
 			StandIn.Refresh (go);
 		}
 		public Transform root => par is null ? this : par.root;
-		public int childCount => children.Count;
 		public Transform GetChild (int index) => children [index];
 		public Transform Find (string name)
 		{
