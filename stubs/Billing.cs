@@ -2,11 +2,13 @@
 // store's answer comes later; only a test may replace Answer.
 using UnityEngine;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo ("Tests")]
+
 namespace InAppBilling
 {
 	public static class Store
 	{
-		public static System.Func<string, bool> Answer = id => false;
+		internal static System.Func<string, bool> Answer = id => false;
 
 		public static void Purchase (string productId, System.Action<string, bool> onResult)
 		{
