@@ -202,10 +202,10 @@ public static class GameplayScene
 			if (name.StartsWith ("btnM") || name.StartsWith ("btnS")) {
 				b.tag = name;
 			}
+			LevelExitListener l = b.AddComponent<LevelExitListener> ();
 			if (name == "TiltBar") {
-				b.AddComponent<Scrollbar> ();
+				StandIn.AddCall (b.AddComponent<Scrollbar> ().onValueChanged, l, "TiltSensitivityChanged");
 			}
-			b.AddComponent<LevelExitListener> ();
 		}
 		foreach (LevelExitListener l in m.GetComponentsInChildren<LevelExitListener> ()) {
 			l.MainPanel = panel;

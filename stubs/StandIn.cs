@@ -116,6 +116,9 @@ namespace UnityEngine
 
 		public static void SetAcceleration (Vector3 a) => Input.accel = a;
 
+		// Wires an event to an object's method, as the inspector does.
+		public static void AddCall (Events.UnityEventBase e, Object target, string method) => e.calls.Add ((target, method));
+
 		// ---- objects and lifecycle ----
 
 		internal static void Created (GameObject g)
@@ -479,6 +482,7 @@ namespace UnityEngine
 		static object Remap (object v, Dictionary<Object, Object> map)
 		{
 			if (v is Object o) return map.TryGetValue (o, out Object n) ? n : o;
+			if (v is Events.UnityEventBase ev) return ev.Remapped (map);
 			if (v is Array a) {
 				Array r = (Array)a.Clone ();
 				if (a.Rank == 1 && typeof (Object).IsAssignableFrom (a.GetType ().GetElementType ())) {

@@ -1,5 +1,9 @@
-// Stand-in of Unity's UI (UnityEngine.UI): Graphic with CrossFadeAlpha, Text, Image, Button, Scrollbar; and CanvasGroup.
+// Stand-in of Unity's UI (UnityEngine.UI): Graphic with CrossFadeAlpha, Text, Image, Button, Scrollbar; CanvasGroup; and UnityEvent.
 using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine.Events;
 
 namespace UnityEngine
 {
@@ -61,6 +65,50 @@ namespace UnityEngine.UI
 	[RequireComponent (typeof (RectTransform))]
 	public class Scrollbar : MonoBehaviour
 	{
-		public float value;
+		public class ScrollEvent : UnityEvent<float> { }
+
+		[SerializeField] float m_Value;
+		public ScrollEvent onValueChanged = new ScrollEvent ();
+
+		// A drag sets it; a change is sent to onValueChanged.
+		public float value {
+			get { return m_Value; }
+			set {
+				value = Mathf.Clamp01 (value);
+				if (m_Value == value) return;
+				m_Value = value;
+				onValueChanged.Invoke (value);
+			}
+		}
+	}
+}
+
+namespace UnityEngine.Events
+{
+	// The calls that the inspector wires (StandIn.AddCall): an object and the name of its public
+	// method, given the event's argument if it takes one. An instantiated copy calls the copy's objects.
+	public class UnityEventBase
+	{
+		internal List<(Object target, string method)> calls = new List<(Object, string)> ();
+
+		internal UnityEventBase Remapped (Dictionary<Object, Object> map)
+		{
+			UnityEventBase e = (UnityEventBase)MemberwiseClone ();
+			e.calls = calls.Select (c => (map.TryGetValue (c.target, out Object n) ? n : c.target, c.method)).ToList ();
+			return e;
+		}
+
+		protected void Send (object arg)
+		{
+			foreach ((Object target, string method) in calls.ToArray ()) {
+				MethodInfo m = target.GetType ().GetMethod (method);
+				m.Invoke (target, m.GetParameters ().Length == 1 ? new[] { arg } : null);
+			}
+		}
+	}
+
+	public class UnityEvent<T0> : UnityEventBase
+	{
+		public void Invoke (T0 arg0) => Send (arg0);
 	}
 }

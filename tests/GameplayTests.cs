@@ -256,8 +256,7 @@ public class GameplayTests : TestBase
 		Assert.Equal ("Kill 3 Humans.", Find ("ObjectiveText").GetComponent<Text> ().text);
 		Call ("btnSound", "SetSound");
 		Assert.Equal (0, PlayerPrefs.GetInt ("isSound"));
-		Find ("TiltBar").GetComponent<Scrollbar> ().value = 0.5f;
-		Call ("TiltBar", "TiltSensitivityChanged");
+		Call ("TiltBar", "set_value", "0.5");
 		Assert.Equal (0.5f, Riding.turnSpeed);
 		Call ("btn_Resume", "BtnOnClick");
 		Frames (1);
