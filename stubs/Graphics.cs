@@ -70,7 +70,7 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		public float duration = 1f;
+		public float duration = 1f, startSpeed = 5f, startLifetime = 5f;
 		public bool loop, enableEmission = true, playOnAwake = true;
 		bool playing;
 		double started;

@@ -1,4 +1,4 @@
-// Stand-in of Unity's physics: colliders as world-space axis-aligned bounds, contacts each fixed step, Raycast, OverlapSphere, Rigidbody.
+// Stand-in of Unity's physics: colliders as world-space axis-aligned bounds, contacts and particle collisions each fixed step, Raycast, OverlapSphere, Rigidbody.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -146,26 +146,31 @@ namespace UnityEngine
 			hitInfo = default (RaycastHit);
 			float best = maxDistance;
 			foreach (Collider c in Active ()) {
-				Bounds b = c.bounds;
-				float near = float.NegativeInfinity, far = float.PositiveInfinity;
-				bool miss = false;
-				for (int i = 0; i < 3 && !miss; i++) {
-					float o = i == 0 ? ray.origin.x : i == 1 ? ray.origin.y : ray.origin.z, d = i == 0 ? ray.direction.x : i == 1 ? ray.direction.y : ray.direction.z;
-					float lo = i == 0 ? b.min.x : i == 1 ? b.min.y : b.min.z, hi = i == 0 ? b.max.x : i == 1 ? b.max.y : b.max.z;
-					if (Math.Abs (d) < 1e-9f) {
-						miss = o < lo || o > hi;
-						continue;
-					}
-					float t1 = (lo - o) / d, t2 = (hi - o) / d;
-					near = Math.Max (near, Math.Min (t1, t2));
-					far = Math.Min (far, Math.Max (t1, t2));
-					miss = near > far;
-				}
-				if (miss || near < 0 || near > best) continue;
+				float near = Enter (c.bounds, ray);
+				if (near < 0 || near > best) continue;
 				best = near;
 				hitInfo = new RaycastHit { point = ray.GetPoint (near), distance = near, collider = c };
 			}
 			return !(hitInfo.collider is null);
+		}
+
+		// How far along the ray it enters the bounds: infinity when it misses, below 0 when it starts inside.
+		static float Enter (Bounds b, Ray ray)
+		{
+			float near = float.NegativeInfinity, far = float.PositiveInfinity;
+			for (int i = 0; i < 3; i++) {
+				float o = i == 0 ? ray.origin.x : i == 1 ? ray.origin.y : ray.origin.z, d = i == 0 ? ray.direction.x : i == 1 ? ray.direction.y : ray.direction.z;
+				float lo = i == 0 ? b.min.x : i == 1 ? b.min.y : b.min.z, hi = i == 0 ? b.max.x : i == 1 ? b.max.y : b.max.z;
+				if (Math.Abs (d) < 1e-9f) {
+					if (o < lo || o > hi) return float.PositiveInfinity;
+					continue;
+				}
+				float t1 = (lo - o) / d, t2 = (hi - o) / d;
+				near = Math.Max (near, Math.Min (t1, t2));
+				far = Math.Min (far, Math.Max (t1, t2));
+				if (near > far) return float.PositiveInfinity;
+			}
+			return near;
 		}
 
 		public static Collider[] OverlapSphere (Vector3 position, float radius) => Active ().Where (c => {
@@ -194,6 +199,14 @@ namespace UnityEngine
 			contacts = now;
 			foreach (KeyValuePair<(Collider, Collider), bool> k in now) Message (k.Key, k.Value, before.ContainsKey (k.Key) ? "Stay" : "Enter");
 			foreach (KeyValuePair<(Collider, Collider), bool> k in before) if (!now.ContainsKey (k.Key)) Message (k.Key, k.Value, "Exit");
+			// A playing particle system, to its own object: each collider its particles reach ahead of it.
+			foreach (ParticleSystem p in StandIn.all.OfType<ParticleSystem> ().ToList ()) {
+				if (!p.isPlaying || p.destroyed || p.go.isAsset || !p.go.activeInHierarchy) continue;
+				foreach (Collider c in Active ()) {
+					float near = Enter (c.bounds, new Ray (p.transform.position, p.transform.forward));
+					if (near >= 0 && near <= p.startSpeed * p.startLifetime) StandIn.Message (p.go, "OnParticleCollision", c.gameObject, true);
+				}
+			}
 		}
 
 		static void Message ((Collider a, Collider b) pair, bool trigger, string phase)

@@ -222,7 +222,9 @@ public class GameplayTests : TestBase
 		Assert.True (Dragon.GetComponent<Rigidbody> ().useGravity);
 
 		Assert.Null (Find ("LevelComplete(Clone)"));
-		Find ("FireBreath").SendMessage ("OnParticleCollision", Find ("Barrel1"));
+		Find ("Barrel1").transform.position = Dragon.transform.position + Dragon.transform.forward * 10;
+		Call (Dragon.name, "throwFireBreath");
+		Frames (1);
 		Assert.True (Find ("Barrel1").GetComponent<Animator> ().GetBool ("IsDeath"));
 		Frames (1);
 		Assert.NotNull (Find ("LevelComplete(Clone)"));
