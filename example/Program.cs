@@ -1,9 +1,11 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Newtonsoft.Json;
 using UnityEngine;
 
 // The host: does Unity's part. It registers the build's scenes and prefabs, loads MenuScene and
@@ -88,6 +90,12 @@ public static class Game
 			return w [1] + " " + w [2] + " on " + w [3];
 		case "show":
 			return w [1] + "." + w [2] + " = " + Text (Show (w [1], w [2]));
+		case "open":
+			UnityEngine.Object prefab = Resources.Load (w [1]);
+			if (prefab == null) {
+				throw new Exception ("no prefab " + w [1]);
+			}
+			return "opened " + UnityEngine.Object.Instantiate (prefab).name;
 		case "load":
 			Application.LoadLevel (w [1]);
 			StandIn.Frames (2);
@@ -96,27 +104,43 @@ public static class Game
 		return "error: unknown command " + w [0];
 	}
 
-	// What a UI button or event does: the first component of the named active object that has the
-	// public method.
+	// What a UI button, SendMessage, Invoke or an animation event does: the first component of the
+	// named active object that has the method, public or not, taking the arguments (separated by
+	// spaces); or a new instance of the named plain class (not a component).
 	public static object Call (string objectName, string method, string arg = null)
 	{
-		foreach (Component c in Find (objectName).GetComponents<Component> ()) {
-			MethodInfo m = c.GetType ().GetMethods (BindingFlags.Public | BindingFlags.Instance)
-				.FirstOrDefault (x => x.Name == method && x.GetParameters ().Length == (arg == null ? 0 : 1));
+		string[] args = arg == null ? new string[0] : arg.Split (' ');
+		Type plain = GameObject.Find (objectName) == null ? Types ().FirstOrDefault (t => t.Name == objectName && !typeof(Component).IsAssignableFrom (t)) : null;
+		foreach (object c in plain != null ? new[] { Activator.CreateInstance (plain) } : Find (objectName).GetComponents<Component> ()) {
+			MethodInfo m = c.GetType ().GetMethods (BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
+				.FirstOrDefault (x => x.Name == method && x.GetParameters ().Length == args.Length);
 			if (m != null) {
-				object[] args = arg == null ? new object[0] : new object[] { Parse (arg, m.GetParameters () [0].ParameterType) };
-				return m.Invoke (c, args);
+				return m.Invoke (c, m.GetParameters ().Select ((p, i) => Parse (args [i], p.ParameterType)).ToArray ());
 			}
 		}
-		throw new Exception ("no public method " + method + " on " + objectName);
+		throw new Exception ("no method " + method + " on " + objectName);
 	}
 
-	// A field or property of a type (static) or of the named active object or one of its components.
-	public static object Show (string target, string member)
+	// A field or property of a type (static) or of the named active object, one of its components
+	// or, by its type's name, a component of its children; then each member after a dot of that.
+	public static object Show (string target, string path)
+	{
+		string[] members = path.Split ('.');
+		object value = First (target, members [0]);
+		foreach (string member in members.Skip (1)) {
+			value = Member (value.GetType (), value, member);
+		}
+		return value;
+	}
+
+	static object First (string target, string member)
 	{
 		GameObject go = GameObject.Find (target);
 		if (go == null) {
-			Type type = GameType (target);
+			Type type = Types ().FirstOrDefault (t => t.Name == target);
+			if (type == null) {
+				throw new Exception ("no active object " + target);
+			}
 			// A component type stands for its live instance (show GameManager currentGameState).
 			bool live = typeof(Component).IsAssignableFrom (type) && type.GetField (member, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static) == null;
 			return Member (type, live ? UnityEngine.Object.FindObjectOfType (type) : null, member);
@@ -127,7 +151,12 @@ public static class Game
 				return Member (o.GetType (), o, member);
 			}
 		}
-		throw new Exception ("no member " + member + " on " + target);
+		Type child = Types ().FirstOrDefault (t => t.Name == member && typeof(Component).IsAssignableFrom (t));
+		Component c = child != null ? go.GetComponentsInChildren<Component> ().FirstOrDefault (child.IsInstanceOfType) : null;
+		if (c == null) {
+			throw new Exception ("no member " + member + " on " + target);
+		}
+		return c;
 	}
 
 	public static GameObject Find (string name)
@@ -153,10 +182,14 @@ public static class Game
 		return p.GetValue (target);
 	}
 
+	static IEnumerable<Type> Types ()
+	{
+		return new[] { typeof(GameManager).Assembly, typeof(GameObject).Assembly }.SelectMany (a => a.GetTypes ());
+	}
+
 	static Type GameType (string name)
 	{
-		Type type = new[] { typeof(GameManager).Assembly, typeof(GameObject).Assembly }
-			.SelectMany (a => a.GetTypes ()).FirstOrDefault (t => t.Name == name);
+		Type type = Types ().FirstOrDefault (t => t.Name == name);
 		if (type == null) {
 			throw new Exception ("no type " + name);
 		}
@@ -167,6 +200,9 @@ public static class Game
 	{
 		if (type.IsEnum) {
 			return Enum.Parse (type, text, true);
+		}
+		if (type.IsClass && type != typeof(string)) {
+			return JsonConvert.DeserializeObject (text, type);
 		}
 		return Convert.ChangeType (text, type, CultureInfo.InvariantCulture);
 	}

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using RenleRa.Json.Examples;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -103,7 +102,7 @@ public class CoreTests : TestBase
 		StartGame ();
 		SingeltonBase<MenuManager>.Instance.SwitchNextMenu ();
 		Frames (1);
-		GameObject.FindWithTag ("Referrer").SendMessage ("DestroyMainMenu");
+		Call ("Referrer", "DestroyMainMenu");
 		Frames (1);
 		Assert.Null (GameObject.FindWithTag ("MainMenu"));
 	}
@@ -129,8 +128,8 @@ public class CoreTests : TestBase
 	public void JsonAndBsonSamplesRoundTripTheModel ()
 	{
 		List<string> log = CaptureLog ();
-		new JNSimpleObjectSample ().Sample ();
-		new JNBsonSample ().Sample ();
+		Game.Run ("call JNSimpleObjectSample Sample");
+		Game.Run ("call JNBsonSample Sample");
 		Assert.Equal ("4", log [0]);
 		Assert.NotEmpty (System.Convert.FromBase64String (log [1]));
 		Assert.Equal ("Simple Object", log [2]);

@@ -241,7 +241,7 @@ public class GameplayTests : TestBase
 		Assert.False (Dragon.GetComponent<TapControl> ().enabled);
 		Assert.False (Dragon.GetComponent<DragonController> ().enabled);
 		AIRig rig = Dragon.GetComponentInChildren<AIRig> ();
-		Assert.True (rig.AI.IsActive);
+		Assert.EndsWith ("AIRig.AI.IsActive = True", Game.Run ("show " + Dragon.name + " AIRig.AI.IsActive"));
 		Assert.Equal ("DragonPickUpTrigger", rig.AI.WorkingMemory.GetItem<GameObject> ("Target").name);
 		Assert.False (Find ("Human").GetComponentInChildren<AIRig> ().AI.IsActive);
 	}
@@ -333,7 +333,7 @@ public class GameplayTests : TestBase
 	public void Job22_QuestCompleteButtons ()
 	{
 		Play (3);
-		Object.Instantiate (Resources.Load ("uGUIMenus/QuestComplete"));
+		Game.Run ("open uGUIMenus/QuestComplete");
 		Frames (1);
 		Assert.Equal (1f, Find ("img_Share").GetComponent<CanvasGroup> ().alpha);
 		Call ("btn_Facebook", "OnBtnClick");
@@ -386,7 +386,7 @@ public class GameplayTests : TestBase
 		NPCAlly ally = Find ("NPCAlly").GetComponent<NPCAlly> ();
 		Assert.True (ally.GetComponent<Animator> ().enabled);
 		ally.getPlayer ();
-		ally.setParameters (2, 4, 6, 1);
+		Call ("NPCAlly", "setParameters", "2 4 6 1");
 		ally.useAnimator (true);
 		Vector3 p = ally.transform.position;
 		ally.navigate ();
@@ -426,7 +426,7 @@ public class GameplayTests : TestBase
 	public void Job27_QueuedEnemyRespawnsAfterTenSeconds ()
 	{
 		Play (3);
-		Find ("SpawnManager").GetComponent<SpawnManager> ().saveEnemyTransform (new EnemyBO { enemyName = EnemyBO.Enemies.SHARK, enemyPosition = new Vector3 (5, 0, 5), enemyRotation = Quaternion.identity });
+		Call ("SpawnManager", "saveEnemyTransform", "{\"enemyPosition\":{\"x\":5,\"y\":0,\"z\":5},\"enemyRotation\":{\"w\":1}}");
 		Seconds (9.9f);
 		Assert.Null (Find ("Shark(Clone)"));
 		Seconds (0.2f);
