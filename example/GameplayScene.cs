@@ -64,7 +64,7 @@ public static class GameplayScene
 		for (int i = 0; i < Constants.NUMBER_OF_LEVELS; i++) {
 			Build.Obj ("Level" + (i + 1), spawns).transform.position = new Vector3 (0, 10, -50 - 10 * i);
 		}
-		Build.Obj ("spawnpos", spawns).transform.position = new Vector3 (0, 20, -40);
+		Build.Obj ("spawnpos", spawns).transform.position = new Vector3 (0, 1, -40);
 
 		GameObject manager = Build.Obj ("Manager", null, "Manager");
 		manager.AddComponent<Refrences> ();
@@ -82,6 +82,8 @@ public static class GameplayScene
 			spawner.players [i] = (GameObject)Resources.Load ("Players/Dragon" + (i + 1));
 		}
 		manager.AddComponent<NPCManager> ();
+		MenuScene.Referrer (Build.Obj ("Referrer", null, "Referrer"));
+		Build.Obj ("ParticlesPosition");
 
 		GameObject camera = Build.Obj ("Main Camera", null, "MainCamera");
 		camera.transform.position = new Vector3 (0, 15, -65);
@@ -92,8 +94,9 @@ public static class GameplayScene
 
 		Enemy ("Skeleton", "Monster", new Vector3 (-30, 1, 0), true);
 		Enemy ("Archer", "Archer", new Vector3 (-40, 1, 0), false);
-		for (int i = 0; i < 4; i++) {
-			Enemy ("Barrel" + (i + 1), "WoodenBox", new Vector3 (-50 - 3 * i, 1, 0), false);
+		// Enough targets for the level that needs the most kills.
+		for (int i = 0; i < 9; i++) {
+			Enemy ("Barrel" + (i + 1), "WoodenBox", new Vector3 (-50 - 3 * i, 1, i < 4 ? 0 : 20), false);
 		}
 		GameObject human = Enemy ("Human", "NormalHuman", new Vector3 (-70, 1, 0), false);
 		Build.Obj ("DragonPickUpTrigger", human);
@@ -113,6 +116,7 @@ public static class GameplayScene
 		walker.AddComponent<CharacterController> ();
 		walker.AddComponent<Animator> ();
 		walker.AddComponent<Player> ();
+		walker.AddComponent<PlayerPosition> ();
 		Build.Obj ("SpawnManager").AddComponent<SpawnManager> ().shark = (GameObject)Resources.Load ("Enemies/Shark");
 		GameObject calibration = Build.Obj ("CalibrationPanel");
 		calibration.AddComponent<CalibrationMenuListener> ().calibrationText = Build.Text (calibration, "CalibrationText", "Hold the device level");
@@ -127,7 +131,7 @@ public static class GameplayScene
 		h.enemyImages = new[] { Build.Sprite ("Skeleton"), Build.Sprite ("Red_monster"), Build.Sprite ("Enemy_Dragon"), Build.Sprite ("Enemy") };
 		h.levelTimer = Build.Text (hud, "LevelTimer");
 		Build.Text (hud, "FPS").gameObject.AddComponent<CSharpFPS> ();
-		h.LoadingImage = Build.Image (hud, "LoadingImage").gameObject;
+		h.LoadingImage = Build.Image (null, "LoadingImage").gameObject;
 		Build.Text (h.LoadingImage, "LoadingText", "Loading...");
 		h.staminaBar = Build.Image (hud, "StaminaBar");
 		h.speedBar = Build.Image (hud, "SpeedBar");

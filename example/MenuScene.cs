@@ -14,6 +14,7 @@ public static class MenuScene
 		});
 		Build.Prefab ("uGUIMenus/MainMenu", "MainMenu", m => {
 			Build.Text (m, "Title", "Levels");
+			Build.Text (m, "TotalCoins").gameObject.tag = "TotalCoins";
 			LevelSelectionMenuListener levels = m.AddComponent<LevelSelectionMenuListener> ();
 			levels.glowImage = Build.Image (m, "Glow");
 			levels.levelButtons = new Button[Constants.levelsPerEpisode];
@@ -123,6 +124,19 @@ public static class MenuScene
 		Build.Obj ("ParticlesPosition");
 		GameObject players = Build.Obj (Constants.MenuPlayers);
 		GameObject views = Build.Obj (Constants.HorseViewPoints);
+		for (int i = 1; i <= 4; i++) {
+			Image image = Build.Image (null, "img" + i);
+			image.sprite = Build.Sprite ("img" + i);
+			tempScript temp = image.gameObject.AddComponent<tempScript> ();
+			temp.img1 = new Texture2D (256, 256);
+			temp.img2 = new Texture2D (256, 256);
+			temp.img3 = new Texture2D (256, 256);
+			temp.img4 = new Texture2D (256, 256);
+		}
+		// A 3D text (its renderer) whose fade an animation event calls (call FadingText FadeOut).
+		GameObject fading = Build.Obj ("FadingText");
+		fading.AddComponent<Renderer> ();
+		fading.AddComponent<fadeOutText> ();
 		GameObject camera = Build.Obj ("Main Camera", null, "MainCamera");
 		camera.AddComponent<Camera> ();
 		PlayerSelectionCamera selection = camera.AddComponent<PlayerSelectionCamera> ();
@@ -141,7 +155,7 @@ public static class MenuScene
 		m.AddComponent<StoreMenuListener> ().coinsText = Build.Text (m, "Coins");
 	}
 
-	static void Referrer (GameObject r)
+	public static void Referrer (GameObject r)
 	{
 		r.AddComponent<ReferenceScript> ().sprites = new[] { Build.Sprite ("sound-on"), Build.Sprite ("sound-off"), Build.Sprite ("music-on"), Build.Sprite ("music-off") };
 		r.AddComponent<FadeInOut> ();

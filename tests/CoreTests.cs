@@ -75,13 +75,10 @@ public class CoreTests : TestBase
 	public void FadingTextLosesAlphaOnEachFade ()
 	{
 		StartGame ();
-		GameObject text = new GameObject ("Fading");
-		text.AddComponent<Renderer> ();
-		text.AddComponent<fadeOutText> ();
-		text.SendMessage ("FadeOut");
-		text.SendMessage ("FadeOut");
+		Call ("FadingText", "FadeOut");
+		Call ("FadingText", "FadeOut");
 		Frames (1);
-		Assert.Equal (0.98f, text.GetComponent<Renderer> ().material.color.a, 3);
+		Assert.Equal (0.98f, Find ("FadingText").GetComponent<Renderer> ().material.color.a, 3);
 	}
 
 	[Fact]
@@ -110,18 +107,11 @@ public class CoreTests : TestBase
 	[Theory]
 	[InlineData ("img1", 250, 200)]
 	[InlineData ("img3", 250, 200)]
-	[InlineData ("img4", 64, 32)]
+	[InlineData ("img4", 256, 256)]
 	public void ImagesGetSpritesFromTheirTextures (string name, int width, int height)
 	{
 		StartGame ();
-		GameObject img = new GameObject (name);
-		Image image = img.AddComponent<Image> ();
-		tempScript temp = img.AddComponent<tempScript> ();
-		temp.img1 = new Texture2D (256, 256);
-		temp.img3 = new Texture2D (10, 10);
-		temp.img4 = new Texture2D (64, 32);
-		Frames (1);
-		Assert.Equal (new Rect (0, 0, width, height), image.sprite.rect);
+		Assert.Equal (new Rect (0, 0, width, height), Find (name).GetComponent<Image> ().sprite.rect);
 	}
 
 	[Fact]

@@ -41,11 +41,6 @@ public class GameplayTests : TestBase
 		Frames (1);
 	}
 
-	static void Kill (string name)
-	{
-		Find (name).GetComponent<EnemyHealthController> ().reduceHealth (Variables.DamageType.LandAttack);
-	}
-
 	[Fact]
 	public void Job11_LevelStartsOnItsSpawnPointAndPreviewThenSkipShowsHudAndTutorial ()
 	{
@@ -55,7 +50,12 @@ public class GameplayTests : TestBase
 		Assert.True (PreviewingLevels.isPreviewRunning);
 		Assert.Equal (0f, HudAlpha);
 		Assert.Null (Find ("GlideAttackPopUp"));
-		Seconds (1.2f);
+		Assert.Equal (Find ("spawnpos").transform.position, Find ("Walker").transform.position);
+		Text loading = Find ("LoadingText").GetComponent<Text> ();
+		Assert.Equal (1f, loading.color.a);
+		Seconds (0.7f);
+		Assert.InRange (loading.color.a, 0.1f, 0.9f);
+		Seconds (0.5f);
 		Assert.Null (Find ("LoadingImage"));
 		Call ("PreviewCanvas", "SkipButton");
 		Assert.False (PreviewingLevels.isPreviewRunning);
@@ -63,9 +63,6 @@ public class GameplayTests : TestBase
 		Assert.Equal (1f, HudAlpha);
 		Assert.NotNull (Find ("GlideAttackPopUp"));
 		Assert.True (Find ("Joystick").GetComponent<EasyMobileJoystick> ().enabled);
-		Dragon.AddComponent<PlayerPosition> ();
-		Frames (1);
-		Assert.Equal (20f, Dragon.transform.position.y);
 	}
 
 	[Fact]
@@ -327,6 +324,13 @@ public class GameplayTests : TestBase
 		Assert.Equal (level, UserPrefs.currentLevel);
 		Assert.Equal (lockedPopup, Find ("LockedLevelSkip(Clone)") != null);
 		Assert.Equal (1f, Time.timeScale);
+		if (lockedPopup) {
+			UserPrefs.totalCoins = 500;
+			Call ("LockedLevelSkip(Clone)", "OnCoinsBtnClick");
+			Frames (3);
+			Assert.Equal (2, UserPrefs.unlockLevelsArrays [0]);
+			Assert.Equal (4, UserPrefs.currentLevel);
+		}
 	}
 
 	[Fact]
@@ -412,12 +416,14 @@ public class GameplayTests : TestBase
 	{
 		Play (3);
 		GameObject walker = Find ("Walker");
+		Vector3 start = walker.transform.position;
 		Call ("Walker", "InitializeJoystick");
 		Call ("Walker", "InitializeComponents");
 		Call ("Walker", "IntializeParamters", "5");
 		Game.Run ("joystick 1 1");
 		Call ("Walker", "NavigatePlayer");
-		Assert.True (walker.transform.position.z > 0);
+		Assert.True (walker.transform.position.z > start.z);
+		Assert.Equal (start.y, walker.transform.position.y);
 		Assert.True (walker.transform.eulerAngles.y > 0);
 	}
 
@@ -508,13 +514,14 @@ public class GameplayTests : TestBase
 	public void KillingTheLevelsTargetCountCompletesACareerLevel (Variables.ModeType mode, bool completes)
 	{
 		Variables.currentModeType = mode;
-		Play (0);
-		for (int i = 1; i <= 3; i++) {
-			Kill ("Barrel" + i);
+		Play (17);
+		EnemyHealthController[] targets = Object.FindObjectsOfType<EnemyHealthController> ();
+		for (int i = 0; i < 11; i++) {
+			targets [i].reduceHealth (Variables.DamageType.LandAttack);
 		}
 		Frames (1);
 		Assert.Null (Find ("LevelComplete(Clone)"));
-		Kill ("Barrel4");
+		targets [11].reduceHealth (Variables.DamageType.LandAttack);
 		Frames (1);
 		Assert.Equal (completes, Find ("LevelComplete(Clone)") != null);
 	}

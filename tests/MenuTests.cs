@@ -245,6 +245,7 @@ public class MenuTests : TestBase
 		Frames (1);
 		Call ("MainMenu(Clone)", "OnFreeCoinsBtnClick");
 		Assert.Equal (200, UserPrefs.totalCoins);
+		Assert.Equal ("200", TextOf ("TotalCoins"));
 		Assert.False (Variables.isFreeCoinsBtnSource);
 		Call ("SuccessMessage(Clone)", "OnOkBtnClick");
 		Back ();
