@@ -41,11 +41,6 @@ public class GameplayTests : TestBase
 		Frames (1);
 	}
 
-	static void Kill (string name)
-	{
-		Find (name).GetComponent<EnemyHealthController> ().reduceHealth (Variables.DamageType.LandAttack);
-	}
-
 	[Fact]
 	public void Job11_LevelStartsOnItsSpawnPointAndPreviewThenSkipShowsHudAndTutorial ()
 	{
@@ -55,7 +50,12 @@ public class GameplayTests : TestBase
 		Assert.True (PreviewingLevels.isPreviewRunning);
 		Assert.Equal (0f, HudAlpha);
 		Assert.Null (Find ("GlideAttackPopUp"));
-		Seconds (1.2f);
+		Assert.Equal (Find ("spawnpos").transform.position, Find ("Walker").transform.position);
+		Text loading = Find ("LoadingText").GetComponent<Text> ();
+		Assert.Equal (1f, loading.color.a);
+		Seconds (0.7f);
+		Assert.InRange (loading.color.a, 0.1f, 0.9f);
+		Seconds (0.5f);
 		Assert.Null (Find ("LoadingImage"));
 		Call ("PreviewCanvas", "SkipButton");
 		Assert.False (PreviewingLevels.isPreviewRunning);
@@ -63,9 +63,6 @@ public class GameplayTests : TestBase
 		Assert.Equal (1f, HudAlpha);
 		Assert.NotNull (Find ("GlideAttackPopUp"));
 		Assert.True (Find ("Joystick").GetComponent<EasyMobileJoystick> ().enabled);
-		Dragon.AddComponent<PlayerPosition> ();
-		Frames (1);
-		Assert.Equal (20f, Dragon.transform.position.y);
 	}
 
 	[Fact]
@@ -222,7 +219,9 @@ public class GameplayTests : TestBase
 		Assert.True (Dragon.GetComponent<Rigidbody> ().useGravity);
 
 		Assert.Null (Find ("LevelComplete(Clone)"));
-		Find ("FireBreath").SendMessage ("OnParticleCollision", Find ("Barrel1"));
+		Find ("Barrel1").transform.position = Dragon.transform.position + Dragon.transform.forward * 10;
+		Call (Dragon.name, "throwFireBreath");
+		Frames (1);
 		Assert.True (Find ("Barrel1").GetComponent<Animator> ().GetBool ("IsDeath"));
 		Frames (1);
 		Assert.NotNull (Find ("LevelComplete(Clone)"));
@@ -239,7 +238,7 @@ public class GameplayTests : TestBase
 		Assert.False (Dragon.GetComponent<TapControl> ().enabled);
 		Assert.False (Dragon.GetComponent<DragonController> ().enabled);
 		AIRig rig = Dragon.GetComponentInChildren<AIRig> ();
-		Assert.True (rig.AI.IsActive);
+		Assert.EndsWith ("AIRig.AI.IsActive = True", Game.Run ("show " + Dragon.name + " AIRig.AI.IsActive"));
 		Assert.Equal ("DragonPickUpTrigger", rig.AI.WorkingMemory.GetItem<GameObject> ("Target").name);
 		Assert.False (Find ("Human").GetComponentInChildren<AIRig> ().AI.IsActive);
 	}
@@ -256,8 +255,7 @@ public class GameplayTests : TestBase
 		Assert.Equal ("Kill 3 Humans.", Find ("ObjectiveText").GetComponent<Text> ().text);
 		Call ("btnSound", "SetSound");
 		Assert.Equal (0, PlayerPrefs.GetInt ("isSound"));
-		Find ("TiltBar").GetComponent<Scrollbar> ().value = 0.5f;
-		Call ("TiltBar", "TiltSensitivityChanged");
+		Call ("TiltBar", "set_value", "0.5");
 		Assert.Equal (0.5f, Riding.turnSpeed);
 		Call ("btn_Resume", "BtnOnClick");
 		Frames (1);
@@ -326,13 +324,20 @@ public class GameplayTests : TestBase
 		Assert.Equal (level, UserPrefs.currentLevel);
 		Assert.Equal (lockedPopup, Find ("LockedLevelSkip(Clone)") != null);
 		Assert.Equal (1f, Time.timeScale);
+		if (lockedPopup) {
+			UserPrefs.totalCoins = 500;
+			Call ("LockedLevelSkip(Clone)", "OnCoinsBtnClick");
+			Frames (3);
+			Assert.Equal (2, UserPrefs.unlockLevelsArrays [0]);
+			Assert.Equal (4, UserPrefs.currentLevel);
+		}
 	}
 
 	[Fact]
 	public void Job22_QuestCompleteButtons ()
 	{
 		Play (3);
-		Object.Instantiate (Resources.Load ("uGUIMenus/QuestComplete"));
+		Game.Run ("open uGUIMenus/QuestComplete");
 		Frames (1);
 		Assert.Equal (1f, Find ("img_Share").GetComponent<CanvasGroup> ().alpha);
 		Call ("btn_Facebook", "OnBtnClick");
@@ -385,7 +390,7 @@ public class GameplayTests : TestBase
 		NPCAlly ally = Find ("NPCAlly").GetComponent<NPCAlly> ();
 		Assert.True (ally.GetComponent<Animator> ().enabled);
 		ally.getPlayer ();
-		ally.setParameters (2, 4, 6, 1);
+		Call ("NPCAlly", "setParameters", "2 4 6 1");
 		ally.useAnimator (true);
 		Vector3 p = ally.transform.position;
 		ally.navigate ();
@@ -411,12 +416,14 @@ public class GameplayTests : TestBase
 	{
 		Play (3);
 		GameObject walker = Find ("Walker");
+		Vector3 start = walker.transform.position;
 		Call ("Walker", "InitializeJoystick");
 		Call ("Walker", "InitializeComponents");
 		Call ("Walker", "IntializeParamters", "5");
 		Game.Run ("joystick 1 1");
 		Call ("Walker", "NavigatePlayer");
-		Assert.True (walker.transform.position.z > 0);
+		Assert.True (walker.transform.position.z > start.z);
+		Assert.Equal (start.y, walker.transform.position.y);
 		Assert.True (walker.transform.eulerAngles.y > 0);
 	}
 
@@ -425,7 +432,7 @@ public class GameplayTests : TestBase
 	public void Job27_QueuedEnemyRespawnsAfterTenSeconds ()
 	{
 		Play (3);
-		Find ("SpawnManager").GetComponent<SpawnManager> ().saveEnemyTransform (new EnemyBO { enemyName = EnemyBO.Enemies.SHARK, enemyPosition = new Vector3 (5, 0, 5), enemyRotation = Quaternion.identity });
+		Call ("SpawnManager", "saveEnemyTransform", "{\"enemyPosition\":{\"x\":5,\"y\":0,\"z\":5},\"enemyRotation\":{\"w\":1}}");
 		Seconds (9.9f);
 		Assert.Null (Find ("Shark(Clone)"));
 		Seconds (0.2f);
@@ -507,13 +514,14 @@ public class GameplayTests : TestBase
 	public void KillingTheLevelsTargetCountCompletesACareerLevel (Variables.ModeType mode, bool completes)
 	{
 		Variables.currentModeType = mode;
-		Play (0);
-		for (int i = 1; i <= 3; i++) {
-			Kill ("Barrel" + i);
+		Play (17);
+		EnemyHealthController[] targets = Object.FindObjectsOfType<EnemyHealthController> ();
+		for (int i = 0; i < 11; i++) {
+			targets [i].reduceHealth (Variables.DamageType.LandAttack);
 		}
 		Frames (1);
 		Assert.Null (Find ("LevelComplete(Clone)"));
-		Kill ("Barrel4");
+		targets [11].reduceHealth (Variables.DamageType.LandAttack);
 		Frames (1);
 		Assert.Equal (completes, Find ("LevelComplete(Clone)") != null);
 	}
