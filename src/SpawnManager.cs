@@ -33,6 +33,7 @@ public class SpawnManager : MonoBehaviour
 
 	public void saveEnemyTransform(EnemyBO enemy)
 	{
+		tempEnemyObject = new EnemyBO ();
 		tempEnemyObject.enemyName = enemy.enemyName;
 		tempEnemyObject.enemyPosition = enemy.enemyPosition;
 		tempEnemyObject.enemyRotation = enemy.enemyRotation;

@@ -1,3 +1,4 @@
+using System.Linq;
 using RAIN.Core;
 using UnityEngine;
 using UnityEngine.UI;
@@ -422,14 +423,16 @@ public class GameplayTests : TestBase
 
 	// Nothing in the game queues an enemy: driven here as its owner would.
 	[Fact]
-	public void Job27_QueuedEnemyRespawnsAfterTenSeconds ()
+	public void Job27_QueuedEnemiesRespawnAfterTenSecondsWhereEachWasSaved ()
 	{
 		Play (3);
-		Find ("SpawnManager").GetComponent<SpawnManager> ().saveEnemyTransform (new EnemyBO { enemyName = EnemyBO.Enemies.SHARK, enemyPosition = new Vector3 (5, 0, 5), enemyRotation = Quaternion.identity });
+		for (int x = 5; x <= 10; x += 5) {
+			Find ("SpawnManager").GetComponent<SpawnManager> ().saveEnemyTransform (new EnemyBO { enemyName = EnemyBO.Enemies.SHARK, enemyPosition = new Vector3 (x, 0, 5), enemyRotation = Quaternion.identity });
+		}
 		Seconds (9.9f);
 		Assert.Null (Find ("Shark(Clone)"));
 		Seconds (0.2f);
-		Assert.Equal (new Vector3 (5, 0, 5), Find ("Shark(Clone)").transform.position);
+		Assert.Equal (new[] { 5f, 10f }, Object.FindObjectsOfType<BoxCollider> ().Where (c => c.name == "Shark(Clone)").Select (c => c.transform.position.x).OrderBy (x => x));
 	}
 
 	[Theory]
