@@ -107,8 +107,8 @@ public static class GameplayScene
 		Box ("InnerWall", "InnerWall", new Vector3 (80, 5, 0), new Vector3 (1, 10, 5), true);
 		Box ("HorseStable", null, new Vector3 (90, 1, 0), new Vector3 (5, 2, 5), true).AddComponent<HorseStable> ();
 		// Asleep (animator off) until NPCManager wakes those near the player.
-		Npc<NPCAlly> ("NPCAlly", new Vector3 (20, 1, -100));
-		Npc<NPCQuest> ("NPCQuest", new Vector3 (30, 1, -100));
+		Npc<NPCAlly> ("NPCAlly", new Vector3 (20, 1, -100)).setParameters (2, 4, 6, 1);
+		Npc<NPCQuest> ("NPCQuest", new Vector3 (30, 1, -100)).setParameters (1, 3);
 		GameObject walker = Build.Obj ("Walker");
 		walker.AddComponent<CharacterController> ();
 		walker.AddComponent<Animator> ();
@@ -249,14 +249,14 @@ public static class GameplayScene
 		return e;
 	}
 
-	static void Npc<T> (string name, Vector3 position) where T : NPC
+	static T Npc<T> (string name, Vector3 position) where T : NPC
 	{
 		GameObject n = Build.Obj (name);
 		n.transform.position = position;
 		n.AddComponent<BoxCollider> ();
 		n.AddComponent<Rigidbody> ();
 		n.AddComponent<Animator> ().enabled = false;
-		n.AddComponent<T> ();
+		return n.AddComponent<T> ();
 	}
 
 	static Transform Point (GameObject parent, string name, Vector3 localPosition)

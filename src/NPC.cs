@@ -18,6 +18,12 @@ public class NPC : MonoBehaviour {
         initializeComponents();
     }
 
+    void FixedUpdate()
+    {
+        if (isActive)
+            navigate();
+    }
+
     public virtual void navigate()
     {
     }

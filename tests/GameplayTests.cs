@@ -378,7 +378,7 @@ public class GameplayTests : TestBase
 		Assert.Equal (0f, panel.alpha);
 	}
 
-	// Nothing in the game calls the NPCs' set-up and navigation: driven here as their owner would.
+	// Nothing in the game calls the allies' follow and flee: driven here as their owner would.
 	[Fact]
 	public void Job25_NpcsWanderFollowFleeWalkAndWakeNearThePlayer ()
 	{
@@ -386,19 +386,16 @@ public class GameplayTests : TestBase
 		NPCAlly ally = Find ("NPCAlly").GetComponent<NPCAlly> ();
 		Assert.True (ally.GetComponent<Animator> ().enabled);
 		ally.getPlayer ();
-		ally.setParameters (2, 4, 6, 1);
 		ally.useAnimator (true);
 		Vector3 p = ally.transform.position;
-		ally.navigate ();
+		Frames (1);
 		Assert.True (ally.getNPCAnimation ().currentAnimationEquals ("IsLocomotion"));
 		Assert.NotEqual (p, ally.transform.position);
 		ally.followPlayer ();
 		ally.goAway ();
 		NPCQuest quest = Find ("NPCQuest").GetComponent<NPCQuest> ();
-		quest.setParameters (1, 0.5f);
-		quest.navigate ();
-		Seconds (0.55f);
-		quest.navigate ();
+		Assert.True (quest.getNPCAnimation ().currentAnimationEquals ("IsLocomotion"));
+		Seconds (3);
 		Assert.True (quest.getNPCAnimation ().currentAnimationEquals ("IsIdle"));
 
 		NPCHealth health = new NPCHealth (100);
