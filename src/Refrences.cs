@@ -21,6 +21,8 @@ public class Refrences : MonoBehaviour
 		hud.interactable = show;
 		hud.blocksRaycasts = show;
 		joystick.enabled = show;
+		EventHandler hudEvents = hud.GetComponent<EventHandler> ();
+		GetComponent<FadeInOut> ().CrossFade (hudEvents.Text, hudEvents.Images, alpha, 0.5f);
 	}
 
 	public void setMissionType ()

@@ -82,6 +82,13 @@ public class GameplayTests : TestBase
 	public void Job13_HudBarsCameraLandAttackHealthAndToggles ()
 	{
 		Play (3);
+		Seconds (0.6f);
+		Assert.Equal (1f, Hud.levelTimer.color.a);
+		Call ("Hud", "OnPauseClick");
+		Frames (2);
+		Call ("btn_Resume", "BtnOnClick");
+		Seconds (0.6f);
+		Assert.Equal (1f, Hud.speedBar.color.a);
 		Assert.Equal (UserPrefs.Item5Speed / 11f, Hud.speedBar.fillAmount);
 		Assert.Equal (1f, Hud.staminaBar.fillAmount);
 		Call ("Hud", "OnCameraBtnClick");
