@@ -383,7 +383,7 @@ public class EventHandler : MonoBehaviour
 	public void onAttackBtnDown()
 	{
 		isEventFired ++;
-		if (UserPrefs.currentLevel == 1 && isEventFired == 1 && Variables.currentModeType == Variables.ModeType.STORYMODE)
+		if (UserPrefs.currentLevel == 1 && isEventFired == 1 && Variables.currentModeType == Variables.ModeType.CAREERMODE)
 		{					
 			SingletonForScripts<GAManager>.Instance.LogDesignEvent ("Tutorial:AttackSkeleton");
 			previewingLevels.fireBreathPopup.SetActive(false);

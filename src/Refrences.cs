@@ -28,7 +28,7 @@ public class Refrences : MonoBehaviour
 	public void setMissionType ()
 	{
 		if (Variables.currentModeType != Variables.ModeType.FREEMODE) {
-			Variables.currentModeType = UserPrefs.currentLevel < 2 ? Variables.ModeType.TUTORIAL : Variables.ModeType.CAREERMODE;
+			Variables.currentModeType = Variables.ModeType.CAREERMODE;
 		}
 	}
 

@@ -201,6 +201,7 @@ public class TapControl : MonoBehaviour {
 
 	public void throwFireBallClickEvent()
 	{
+		DisbaleTapToFirePopUp();
 		if(UserPrefs.currentLevel == 0)
 		{
 			SingletonForScripts<GAManager>.Instance.LogDesignEvent("Tutorial:TapToFire");

@@ -69,6 +69,24 @@ public class GameplayTests : TestBase
 		Assert.Equal (20f, Dragon.transform.position.y);
 	}
 
+	[Theory]
+	[InlineData (0, "TapToFirePopup", "OnFireClick")]
+	[InlineData (1, "FireBreathPopup", "onAttackBtnDown")]
+	public void Job11_TutorialPopupClosesOnItsStepAtFirstPlayAndAfterRestart (int level, string popup, string step)
+	{
+		Play (level);
+		for (int play = 0; play < 2; play++) {
+			Assert.NotNull (Find (popup));
+			Call ("Hud", step);
+			Assert.Null (Find (popup));
+			Call ("Hud", "OnPauseClick");
+			Frames (2);
+			Call ("btn_Restart", "BtnOnClick");
+			Frames (3);
+			Call ("PreviewCanvas", "SkipButton");
+		}
+	}
+
 	[Fact]
 	public void Job12_LevelTimerCountsDownOnTheHud ()
 	{
