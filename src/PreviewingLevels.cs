@@ -37,6 +37,11 @@ public class PreviewingLevels : MonoBehaviour
 		}
 		if (UserPrefs.currentLevel == 0) {
 			TapToFirePopup.SetActive (true);
+			Instantiate (Resources.Load ("JumpTutorial"));
+			PlayerController player = GetComponent<Refrences> ().Player.GetComponent<PlayerController> ();
+			player.isTutorialRunning = true;
+			player.enabled = false;
+			player.GetComponent<Animator> ().enabled = false;
 		} else if (UserPrefs.currentLevel == 1) {
 			fireBreathPopup.SetActive (true);
 		} else if (UserPrefs.currentLevel == 2) {

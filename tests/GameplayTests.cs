@@ -168,9 +168,9 @@ public class GameplayTests : TestBase
 	public void Job15_SwipeUpJumpsAndEndsTheJumpTutorial ()
 	{
 		Play (0);
-		Object.Instantiate (Resources.Load ("JumpTutorial"));
-		Riding.enabled = false;
-		Riding.isTutorialRunning = true;
+		Assert.NotNull (Find ("JumpTutorial(Clone)"));
+		Assert.False (Riding.enabled);
+		Assert.True (Riding.isTutorialRunning);
 		Game.Run ("touch began 400 100");
 		Game.Run ("touch moved 400 200");
 		Game.Run ("touch ended 400 200");
