@@ -21,12 +21,14 @@ public class Refrences : MonoBehaviour
 		hud.interactable = show;
 		hud.blocksRaycasts = show;
 		joystick.enabled = show;
+		EventHandler hudEvents = hud.GetComponent<EventHandler> ();
+		GetComponent<FadeInOut> ().CrossFade (hudEvents.Text, hudEvents.Images, alpha, 0.5f);
 	}
 
 	public void setMissionType ()
 	{
 		if (Variables.currentModeType != Variables.ModeType.FREEMODE) {
-			Variables.currentModeType = UserPrefs.currentLevel < 2 ? Variables.ModeType.TUTORIAL : Variables.ModeType.CAREERMODE;
+			Variables.currentModeType = Variables.ModeType.CAREERMODE;
 		}
 	}
 

@@ -1,3 +1,4 @@
+using System.Linq;
 using RAIN.Core;
 using UnityEngine;
 using UnityEngine.UI;
@@ -65,6 +66,24 @@ public class GameplayTests : TestBase
 		Assert.True (Find ("Joystick").GetComponent<EasyMobileJoystick> ().enabled);
 	}
 
+	[Theory]
+	[InlineData (0, "TapToFirePopup", "OnFireClick")]
+	[InlineData (1, "FireBreathPopup", "onAttackBtnDown")]
+	public void Job11_TutorialPopupClosesOnItsStepAtFirstPlayAndAfterRestart (int level, string popup, string step)
+	{
+		Play (level);
+		for (int play = 0; play < 2; play++) {
+			Assert.NotNull (Find (popup));
+			Call ("Hud", step);
+			Assert.Null (Find (popup));
+			Call ("Hud", "OnPauseClick");
+			Frames (2);
+			Call ("btn_Restart", "BtnOnClick");
+			Frames (3);
+			Call ("PreviewCanvas", "SkipButton");
+		}
+	}
+
 	[Fact]
 	public void Job12_LevelTimerCountsDownOnTheHud ()
 	{
@@ -78,6 +97,13 @@ public class GameplayTests : TestBase
 	public void Job13_HudBarsCameraLandAttackHealthAndToggles ()
 	{
 		Play (3);
+		Seconds (0.6f);
+		Assert.Equal (1f, Hud.levelTimer.color.a);
+		Call ("Hud", "OnPauseClick");
+		Frames (2);
+		Call ("btn_Resume", "BtnOnClick");
+		Seconds (0.6f);
+		Assert.Equal (1f, Hud.speedBar.color.a);
 		Assert.Equal (UserPrefs.Item5Speed / 11f, Hud.speedBar.fillAmount);
 		Assert.Equal (1f, Hud.staminaBar.fillAmount);
 		Call ("Hud", "OnCameraBtnClick");
@@ -139,9 +165,9 @@ public class GameplayTests : TestBase
 	public void Job15_SwipeUpJumpsAndEndsTheJumpTutorial ()
 	{
 		Play (0);
-		Object.Instantiate (Resources.Load ("JumpTutorial"));
-		Riding.enabled = false;
-		Riding.isTutorialRunning = true;
+		Assert.NotNull (Find ("JumpTutorial(Clone)"));
+		Assert.False (Riding.enabled);
+		Assert.True (Riding.isTutorialRunning);
 		Game.Run ("touch began 400 100");
 		Game.Run ("touch moved 400 200");
 		Game.Run ("touch ended 400 200");
@@ -382,7 +408,7 @@ public class GameplayTests : TestBase
 		Assert.Equal (0f, panel.alpha);
 	}
 
-	// Nothing in the game calls the NPCs' set-up and navigation: driven here as their owner would.
+	// Nothing in the game calls the allies' follow and flee: driven here as their owner would.
 	[Fact]
 	public void Job25_NpcsWanderFollowFleeWalkAndWakeNearThePlayer ()
 	{
@@ -390,19 +416,16 @@ public class GameplayTests : TestBase
 		NPCAlly ally = Find ("NPCAlly").GetComponent<NPCAlly> ();
 		Assert.True (ally.GetComponent<Animator> ().enabled);
 		ally.getPlayer ();
-		Call ("NPCAlly", "setParameters", "2 4 6 1");
 		ally.useAnimator (true);
 		Vector3 p = ally.transform.position;
-		ally.navigate ();
+		Frames (1);
 		Assert.True (ally.getNPCAnimation ().currentAnimationEquals ("IsLocomotion"));
 		Assert.NotEqual (p, ally.transform.position);
 		ally.followPlayer ();
 		ally.goAway ();
 		NPCQuest quest = Find ("NPCQuest").GetComponent<NPCQuest> ();
-		quest.setParameters (1, 0.5f);
-		quest.navigate ();
-		Seconds (0.55f);
-		quest.navigate ();
+		Assert.True (quest.getNPCAnimation ().currentAnimationEquals ("IsLocomotion"));
+		Seconds (3);
 		Assert.True (quest.getNPCAnimation ().currentAnimationEquals ("IsIdle"));
 
 		NPCHealth health = new NPCHealth (100);
@@ -429,14 +452,16 @@ public class GameplayTests : TestBase
 
 	// Nothing in the game queues an enemy: driven here as its owner would.
 	[Fact]
-	public void Job27_QueuedEnemyRespawnsAfterTenSeconds ()
+	public void Job27_QueuedEnemiesRespawnAfterTenSecondsWhereEachWasSaved ()
 	{
 		Play (3);
-		Call ("SpawnManager", "saveEnemyTransform", "{\"enemyPosition\":{\"x\":5,\"y\":0,\"z\":5},\"enemyRotation\":{\"w\":1}}");
+		for (int x = 5; x <= 10; x += 5) {
+			Call ("SpawnManager", "saveEnemyTransform", "{\"enemyPosition\":{\"x\":" + x + ",\"y\":0,\"z\":5},\"enemyRotation\":{\"w\":1}}");
+		}
 		Seconds (9.9f);
 		Assert.Null (Find ("Shark(Clone)"));
 		Seconds (0.2f);
-		Assert.Equal (new Vector3 (5, 0, 5), Find ("Shark(Clone)").transform.position);
+		Assert.Equal (new[] { 5f, 10f }, Object.FindObjectsOfType<BoxCollider> ().Where (c => c.name == "Shark(Clone)").Select (c => c.transform.position.x).OrderBy (x => x));
 	}
 
 	[Theory]
