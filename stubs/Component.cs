@@ -36,7 +36,6 @@ namespace UnityEngine
 		public void InvokeRepeating (string methodName, float time, float repeatRate) => StandIn.invokes.Add (new StandIn.Invocation (this, methodName, time, repeatRate));
 		public void CancelInvoke () => StandIn.invokes.RemoveAll (i => ReferenceEquals (i.owner, this));
 		public void CancelInvoke (string methodName) => StandIn.invokes.RemoveAll (i => ReferenceEquals (i.owner, this) && i.name == methodName);
-		public bool IsInvoking (string methodName) => StandIn.invokes.Exists (i => ReferenceEquals (i.owner, this) && i.name == methodName);
 		public Coroutine StartCoroutine (IEnumerator routine) => StandIn.StartCoroutine (this, routine);
 		public void StopCoroutine (Coroutine routine) { if (!(routine is null) && ReferenceEquals (routine.owner, this)) StandIn.StopRoutines (r => r == routine); }
 		public void StopCoroutine (IEnumerator routine) => StandIn.StopRoutines (r => ReferenceEquals (r.owner, this) && r.root == routine);

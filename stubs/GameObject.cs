@@ -86,20 +86,6 @@ namespace UnityEngine
 			l.AddRange (comps.OfType<T> ());
 			foreach (Transform c in tr.children) c.go.Collect (l, includeInactive);
 		}
-		public T GetComponentInParent<T> ()
-		{
-			for (Transform t = tr; !(t is null); t = t.par) {
-				T c = t.go.GetComponent<T> ();
-				if (c != null) return c;
-			}
-			return default (T);
-		}
-		public void SendMessage (string methodName) => Unreceived (methodName, StandIn.Message (this, methodName, null, false));
-		public void SendMessage (string methodName, object value) => Unreceived (methodName, StandIn.Message (this, methodName, value, true));
-		static void Unreceived (string methodName, bool received)
-		{
-			if (!received) Debug.LogError ("SendMessage " + methodName + " has no receiver!");
-		}
 
 		public static GameObject Find (string name)
 		{

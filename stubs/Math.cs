@@ -8,14 +8,9 @@ namespace UnityEngine
 	{
 		public float x, y;
 		public Vector2 (float x, float y) { this.x = x; this.y = y; }
-		public static Vector2 zero => new Vector2 (0, 0);
 		public float sqrMagnitude => x * x + y * y;
 		public float magnitude => (float)Math.Sqrt (sqrMagnitude);
-		public static Vector2 operator + (Vector2 a, Vector2 b) => new Vector2 (a.x + b.x, a.y + b.y);
 		public static Vector2 operator - (Vector2 a, Vector2 b) => new Vector2 (a.x - b.x, a.y - b.y);
-		public static Vector2 operator * (Vector2 a, float d) => new Vector2 (a.x * d, a.y * d);
-		public static Vector2 operator * (float d, Vector2 a) => new Vector2 (a.x * d, a.y * d);
-		public static Vector2 operator / (Vector2 a, float d) => new Vector2 (a.x / d, a.y / d);
 		public static bool operator == (Vector2 a, Vector2 b) => (a - b).sqrMagnitude < 9.99999944E-11f;
 		public static bool operator != (Vector2 a, Vector2 b) => !(a == b);
 		public static implicit operator Vector2 (Vector3 v) => new Vector2 (v.x, v.y);
