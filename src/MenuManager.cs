@@ -259,6 +259,7 @@ public class MenuManager : SingeltonBase<MenuManager>
 			if (LevelSettings != null) {
 				Destroy (LevelSettings);				
 			}
+			SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.MAINMENU);
 			break;
 		case GameManager.GameState.OUTOFCOINS:	
 			GameObject OutOfCoins = GameObject.FindWithTag ("LevelOutOfCoins");

@@ -124,6 +124,10 @@ public class MenuTests : TestBase
 		Frames (1);
 		Assert.False (Open ("LevelSettings"));
 		Assert.Equal (S.MAINMENU, State);
+		Call ("MainMenu(Clone)", "OnSettingsBtnClick");
+		Back ();
+		Assert.False (Open ("LevelSettings"));
+		Assert.Equal (S.MAINMENU, State);
 	}
 
 	// Job 5
