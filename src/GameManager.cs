@@ -62,7 +62,9 @@ public class GameManager : SingeltonBase<GameManager>
 
 	public void ChangeState (GameState state)
 	{
-		previousGameState = currentGameState;
+		if (state != currentGameState) {
+			previousGameState = currentGameState;
+		}
 		currentGameState = state;
 	}
 

@@ -338,7 +338,7 @@ public class MenuManager : SingeltonBase<MenuManager>
 			if (GameObject.FindWithTag ("PlayerRevivalMenu")) {
 				break;
 			}
-			// Both checks can pass on one press, so PAUSEMENU may be set twice.
+			// Both checks can pass on one press; the second PAUSEMENU leaves the previous state alone.
 			if (!GameObject.FindWithTag ("LevelExit")) {
 				SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.PAUSEMENU);
 			}

@@ -21,6 +21,8 @@ public class CoreTests : TestBase
 		SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.MAINMENU);
 		Assert.Equal (GameManager.GameState.MAINMENU, State);
 		Assert.Equal (GameManager.GameState.MODESELECTIONMENU, SingeltonBase<GameManager>.Instance.GetPreviousGameState ());
+		SingeltonBase<GameManager>.Instance.ChangeState (GameManager.GameState.MAINMENU);
+		Assert.Equal (GameManager.GameState.MODESELECTIONMENU, SingeltonBase<GameManager>.Instance.GetPreviousGameState ());
 		Assert.Same (sound.buttonClickSound, sound.gamePlayEffectsSource.lastPlayed);
 	}
 
