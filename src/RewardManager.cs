@@ -24,7 +24,8 @@ public class RewardManager : SingletonForScripts<RewardManager>
 	{
 		// An unlock costs 500 coins. For example, 620 coins qualifies, while 499 opens the
 		// out-of-coins menu.
-		if (UserPrefs.totalCoins >= 500) {
+		bool isPaid = UserPrefs.totalCoins >= 500;
+		if (isPaid) {
 			GameObject.FindWithTag ("Referrer").GetComponent<ReferenceScript> ().InstantiateEffect ();
 			SingeltonBase<GameManager>.Instance.SubtractCoins (500);
 			UserPrefs.unlockLevelsArrays [UserPrefs.currentEpisode - 1] = UserPrefs.unlockLevelsArrays [UserPrefs.currentEpisode - 1] + 1;
@@ -35,14 +36,14 @@ public class RewardManager : SingletonForScripts<RewardManager>
 			Instantiate (Resources.Load ("uGUIMenus/OutOfCoinsMenu"));
 		}
 		// The save, popup removal and level-button refresh run whether or not the coins were
-		// spent.
+		// spent; the level-fail panel moves on only when they were.
 		UserPrefs.Save ();
 		if (GameObject.FindWithTag ("LockedLevelSkip")) {
 			Destroy (GameObject.FindWithTag ("LockedLevelSkip"));			
 		}
 		if (GameObject.FindWithTag ("MainMenu")) {
 			GameObject.FindWithTag ("MainMenu").GetComponent<LevelSelectionMenuListener> ().setLevelButtons ();
-		} else if (GameObject.FindWithTag ("LevelFail")) {
+		} else if (isPaid && GameObject.FindWithTag ("LevelFail")) {
 			GameObject.FindWithTag ("LevelFail").GetComponent<LevelFailListener> ().NextLevel ();
 		}
 	}

@@ -518,6 +518,24 @@ public class GameplayTests : TestBase
 		Assert.Equal (completes, Find ("LevelComplete(Clone)") != null);
 	}
 
+	// The paid branch needs a Referrer and a ParticlesPosition, which the gameplay scene lacks.
+	[Theory]
+	[InlineData (499, 3)]
+	[InlineData (500, 4)]
+	public void LevelFailSkipMovesOnOnlyWhenTheLockedLevelIsPaid (int coins, int level)
+	{
+		UserPrefs.totalCoins = coins;
+		UserPrefs.unlockLevelsArrays [0] = 4;
+		Play (3);
+		Object.Instantiate (Resources.Load ("Referrer"));
+		new GameObject ("ParticlesPosition");
+		Call ("Manager", "LevelFail");
+		Frames (1);
+		Call ("LevelFail(Clone)", "onSkipBtnClick");
+		Call ("LockedLevelSkip(Clone)", "OnCoinsBtnClick");
+		Assert.Equal (level, UserPrefs.currentLevel);
+	}
+
 	[Fact]
 	public void TopSpeedPays25CoinsOncePerGallop ()
 	{
