@@ -87,7 +87,7 @@ public class LevelFailListener : MonoBehaviour
         if (UserPrefs.isSound)
             SingeltonBase<SoundManager>.Instance.UnMuteMusic();
         Time.timeScale = 1;
-        Destroy(GameObject.FindWithTag("LevelComplete"));
+        Destroy(GameObject.FindWithTag("LevelFail"));
     }
 
 

@@ -311,6 +311,7 @@ public class GameplayTests : TestBase
 	[InlineData ("onRetryBtnClick", 1, "phoenix_env", 3, false)]
 	[InlineData ("onSkipBtnClick", 5, "phoenix_env", 4, false)]
 	[InlineData ("onSkipBtnClick", 1, "phoenix_env", 3, true)]
+	[InlineData ("onCloseBtnClick", 1, "phoenix_env", 3, false)]
 	public void Job21_LevelFailButtons (string button, int unlocked, string scene, int level, bool lockedPopup)
 	{
 		UserPrefs.unlockLevelsArrays [0] = unlocked;
@@ -325,6 +326,7 @@ public class GameplayTests : TestBase
 		Assert.Equal (scene, Application.loadedLevelName);
 		Assert.Equal (level, UserPrefs.currentLevel);
 		Assert.Equal (lockedPopup, Find ("LockedLevelSkip(Clone)") != null);
+		Assert.Equal (lockedPopup, Find ("LevelFail(Clone)") != null);
 		Assert.Equal (1f, Time.timeScale);
 	}
 
