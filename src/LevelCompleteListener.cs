@@ -126,7 +126,7 @@ public class LevelCompleteListener : MonoBehaviour {
 	//PublicCallBack Events
 	public void onHomeBtnClick()
 	{
-		if(UserPrefs.isSound)
+		if(UserPrefs.isMusic)
 		{
 			SingeltonBase<SoundManager>.Instance.UnMuteMusic();
 		}
@@ -140,7 +140,7 @@ public class LevelCompleteListener : MonoBehaviour {
 	
 	public void onRetryBtnClick()
 	{
-		if(UserPrefs.isSound)
+		if(UserPrefs.isMusic)
 		{
 			SingeltonBase<SoundManager>.Instance.UnMuteMusic();
 		}
@@ -168,7 +168,7 @@ public class LevelCompleteListener : MonoBehaviour {
 	
 	public void onCloseBtnClick()
 	{
-		if(UserPrefs.isSound)
+		if(UserPrefs.isMusic)
 		{
 			SingeltonBase<SoundManager>.Instance.UnMuteMusic();
 		}

@@ -42,7 +42,7 @@ public class LevelFailListener : MonoBehaviour
     }
     public void onHomeBtnClick()
     {
-        if (UserPrefs.isSound)
+        if (UserPrefs.isMusic)
             SingeltonBase<SoundManager>.Instance.UnMuteMusic();
         SingeltonBase<AdsManager>.Instance.ShowMopubAdOnLevelEnd();
         Time.timeScale = 1;
@@ -53,7 +53,7 @@ public class LevelFailListener : MonoBehaviour
 
     public void onRetryBtnClick()
     {
-        if (UserPrefs.isSound)
+        if (UserPrefs.isMusic)
             SingeltonBase<SoundManager>.Instance.UnMuteMusic();
         SingeltonBase<AdsManager>.Instance.ShowMopubAdOnLevelEnd();
         Time.timeScale = 1;
@@ -66,7 +66,7 @@ public class LevelFailListener : MonoBehaviour
 
     public void onSkipBtnClick()
     {
-        if (UserPrefs.isSound)
+        if (UserPrefs.isMusic)
             SingeltonBase<SoundManager>.Instance.UnMuteMusic();
         SingeltonBase<AdsManager>.Instance.ShowMopubAdOnLevelEnd();
         Time.timeScale = 1;
@@ -75,7 +75,7 @@ public class LevelFailListener : MonoBehaviour
 
     public void onUpgradeBtnClick()
     {
-        if (UserPrefs.isSound)
+        if (UserPrefs.isMusic)
             SingeltonBase<SoundManager>.Instance.UnMuteMusic();
         SingeltonBase<AdsManager>.Instance.ShowMopubAdOnLevelEnd();
         Time.timeScale = 1;
@@ -84,7 +84,7 @@ public class LevelFailListener : MonoBehaviour
     }
     public void onCloseBtnClick()
     {
-        if (UserPrefs.isSound)
+        if (UserPrefs.isMusic)
             SingeltonBase<SoundManager>.Instance.UnMuteMusic();
         Time.timeScale = 1;
         Destroy(GameObject.FindWithTag("LevelFail"));

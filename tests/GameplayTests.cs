@@ -315,6 +315,7 @@ public class GameplayTests : TestBase
 	public void Job21_LevelFailButtons (string button, int unlocked, string scene, int level, bool lockedPopup)
 	{
 		UserPrefs.unlockLevelsArrays [0] = unlocked;
+		UserPrefs.isMusic = false;
 		Play (3);
 		Call ("Manager", "LevelFail");
 		Frames (1);
@@ -328,6 +329,7 @@ public class GameplayTests : TestBase
 		Assert.Equal (lockedPopup, Find ("LockedLevelSkip(Clone)") != null);
 		Assert.Equal (lockedPopup, Find ("LevelFail(Clone)") != null);
 		Assert.Equal (1f, Time.timeScale);
+		Assert.True (SingeltonBase<SoundManager>.Instance.GetComponent<AudioSource> ().mute);
 	}
 
 	[Fact]

@@ -277,6 +277,10 @@ public class MenuTests : TestBase
 		Assert.Equal (!music, manager.GetComponent<AudioSource> ().mute);
 		Assert.Equal (!sound, manager.gamePlayEffectsSource.mute);
 		Assert.Equal (!sound, manager.BackgroundSoundSource.mute);
+		PlayLevel (3);
+		Call ("Manager", "LevelCompleted");
+		Call ("LevelComplete(Clone)", "onHomeBtnClick");
+		Assert.Equal (!music, manager.GetComponent<AudioSource> ().mute);
 	}
 
 	[Fact]
