@@ -32,6 +32,10 @@ public class PlayerRevivalListener : MonoBehaviour
 	public void StartOver()
 	{
         SetTimeScale(1);
+        if (UserPrefs.isSound)
+            SingeltonBase<SoundManager>.Instance.UnMuteSound();
+        if (UserPrefs.isMusic)
+            SingeltonBase<SoundManager>.Instance.UnMuteMusic();
         Application.LoadLevel(Application.loadedLevel);
     }
 

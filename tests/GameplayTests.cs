@@ -365,6 +365,12 @@ public class GameplayTests : TestBase
 		Assert.Equal (1f, Hud.playerHealthBar.fillAmount);
 		Assert.False (PlayerRevivalListener.isRevivalPopUpCalled);
 		Assert.True (Dragon.GetComponent<Animator> ().GetBool (Constants.DragonAnimation.revive));
+		Hud.reduceHealth (1.1f);
+		Frames (1);
+		Call ("PlayerRevivalMenu(Clone)", "StartOver");
+		Frames (3);
+		Assert.False (SingeltonBase<SoundManager>.Instance.GetComponent<AudioSource> ().mute);
+		Assert.False (SingeltonBase<SoundManager>.Instance.gamePlayEffectsSource.mute);
 	}
 
 	[Fact]
