@@ -138,7 +138,7 @@ public class MenuManager : SingeltonBase<MenuManager>
 
 	public void ReloadCurrentMenu ()
 	{
-		Destroy (GameObject.FindWithTag (MenusArray [currentMenu - 1].name));
+		Destroy (GameObject.FindWithTag (MenusArray [currentMenu].name));
 		Instantiate (MenusArray [currentMenu]);
 	}
 

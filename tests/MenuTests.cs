@@ -47,6 +47,9 @@ public class MenuTests : TestBase
 		Seconds (1.1f);
 		Assert.Equal (S.MAINMENU, State);
 		Assert.Null (Find ("ModeSelectionMenu(Clone)"));
+		SingeltonBase<MenuManager>.Instance.ReloadCurrentMenu ();
+		Frames (1);
+		Assert.Single (GameObject.FindGameObjectsWithTag ("MainMenu"));
 		Call ("MainMenu(Clone)", "OnLevelBtnClick", "0");
 		Call ("LevelObjective(Clone)", "onBeginBtnClick");
 		Seconds (1.1f);
