@@ -138,7 +138,7 @@ public class MenuManager : SingeltonBase<MenuManager>
 
 	public void ReloadCurrentMenu ()
 	{
-		Destroy (GameObject.FindWithTag (MenusArray [currentMenu - 1].name));
+		Destroy (GameObject.FindWithTag (MenusArray [currentMenu].name));
 		Instantiate (MenusArray [currentMenu]);
 	}
 
@@ -259,6 +259,7 @@ public class MenuManager : SingeltonBase<MenuManager>
 			if (LevelSettings != null) {
 				Destroy (LevelSettings);				
 			}
+			SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.MAINMENU);
 			break;
 		case GameManager.GameState.OUTOFCOINS:	
 			GameObject OutOfCoins = GameObject.FindWithTag ("LevelOutOfCoins");
@@ -337,7 +338,7 @@ public class MenuManager : SingeltonBase<MenuManager>
 			if (GameObject.FindWithTag ("PlayerRevivalMenu")) {
 				break;
 			}
-			// Both checks can pass on one press, so PAUSEMENU may be set twice.
+			// Both checks can pass on one press; the second PAUSEMENU leaves the previous state alone.
 			if (!GameObject.FindWithTag ("LevelExit")) {
 				SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.PAUSEMENU);
 			}

@@ -335,9 +335,11 @@ public class GameplayTests : TestBase
 	[InlineData ("onRetryBtnClick", 1, "phoenix_env", 3, false)]
 	[InlineData ("onSkipBtnClick", 5, "phoenix_env", 4, false)]
 	[InlineData ("onSkipBtnClick", 1, "phoenix_env", 3, true)]
+	[InlineData ("onCloseBtnClick", 1, "phoenix_env", 3, false)]
 	public void Job21_LevelFailButtons (string button, int unlocked, string scene, int level, bool lockedPopup)
 	{
 		UserPrefs.unlockLevelsArrays [0] = unlocked;
+		UserPrefs.isMusic = false;
 		Play (3);
 		Call ("Manager", "LevelFail");
 		Frames (1);
@@ -349,14 +351,9 @@ public class GameplayTests : TestBase
 		Assert.Equal (scene, Application.loadedLevelName);
 		Assert.Equal (level, UserPrefs.currentLevel);
 		Assert.Equal (lockedPopup, Find ("LockedLevelSkip(Clone)") != null);
+		Assert.Equal (lockedPopup, Find ("LevelFail(Clone)") != null);
 		Assert.Equal (1f, Time.timeScale);
-		if (lockedPopup) {
-			UserPrefs.totalCoins = 500;
-			Call ("LockedLevelSkip(Clone)", "OnCoinsBtnClick");
-			Frames (3);
-			Assert.Equal (2, UserPrefs.unlockLevelsArrays [0]);
-			Assert.Equal (4, UserPrefs.currentLevel);
-		}
+		Assert.True (SingeltonBase<SoundManager>.Instance.GetComponent<AudioSource> ().mute);
 	}
 
 	[Fact]
@@ -392,6 +389,12 @@ public class GameplayTests : TestBase
 		Assert.Equal (1f, Hud.playerHealthBar.fillAmount);
 		Assert.False (PlayerRevivalListener.isRevivalPopUpCalled);
 		Assert.True (Dragon.GetComponent<Animator> ().GetBool (Constants.DragonAnimation.revive));
+		Hud.reduceHealth (1.1f);
+		Frames (1);
+		Call ("PlayerRevivalMenu(Clone)", "StartOver");
+		Frames (3);
+		Assert.False (SingeltonBase<SoundManager>.Instance.GetComponent<AudioSource> ().mute);
+		Assert.False (SingeltonBase<SoundManager>.Instance.gamePlayEffectsSource.mute);
 	}
 
 	[Fact]
@@ -549,6 +552,23 @@ public class GameplayTests : TestBase
 		targets [11].reduceHealth (Variables.DamageType.LandAttack);
 		Frames (1);
 		Assert.Equal (completes, Find ("LevelComplete(Clone)") != null);
+	}
+
+	// The paid branch needs a Referrer and a ParticlesPosition, which the gameplay scene lacks.
+	[Theory]
+	[InlineData (499, 3)]
+	[InlineData (500, 4)]
+	public void LevelFailSkipMovesOnOnlyWhenTheLockedLevelIsPaid (int coins, int level)
+	{
+		UserPrefs.totalCoins = coins;
+		UserPrefs.unlockLevelsArrays [0] = 4;
+		Play (3);
+		Call ("Manager", "LevelFail");
+		Frames (1);
+		Call ("LevelFail(Clone)", "onSkipBtnClick");
+		Call ("LockedLevelSkip(Clone)", "OnCoinsBtnClick");
+		Assert.Equal (level, UserPrefs.currentLevel);
+		Assert.Equal (level + 1, UserPrefs.unlockLevelsArrays [0]);
 	}
 
 	[Fact]

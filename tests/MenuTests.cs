@@ -47,6 +47,9 @@ public class MenuTests : TestBase
 		Seconds (1.1f);
 		Assert.Equal (S.MAINMENU, State);
 		Assert.Null (Find ("ModeSelectionMenu(Clone)"));
+		SingeltonBase<MenuManager>.Instance.ReloadCurrentMenu ();
+		Frames (1);
+		Assert.Single (GameObject.FindGameObjectsWithTag ("MainMenu"));
 		Call ("MainMenu(Clone)", "OnLevelBtnClick", "0");
 		Call ("LevelObjective(Clone)", "onBeginBtnClick");
 		Seconds (1.1f);
@@ -122,6 +125,10 @@ public class MenuTests : TestBase
 		Assert.Equal (new[] { 0, 0, 1 }, new[] { PlayerPrefs.GetInt ("isSound"), PlayerPrefs.GetInt ("isMusic"), PlayerPrefs.GetInt ("recordEnabled") });
 		Call ("btn_Cancel", "BtnOnClick");
 		Frames (1);
+		Assert.False (Open ("LevelSettings"));
+		Assert.Equal (S.MAINMENU, State);
+		Call ("MainMenu(Clone)", "OnSettingsBtnClick");
+		Back ();
 		Assert.False (Open ("LevelSettings"));
 		Assert.Equal (S.MAINMENU, State);
 	}
@@ -274,6 +281,10 @@ public class MenuTests : TestBase
 		Assert.Equal (!music, manager.GetComponent<AudioSource> ().mute);
 		Assert.Equal (!sound, manager.gamePlayEffectsSource.mute);
 		Assert.Equal (!sound, manager.BackgroundSoundSource.mute);
+		PlayLevel (3);
+		Call ("Manager", "LevelCompleted");
+		Call ("LevelComplete(Clone)", "onHomeBtnClick");
+		Assert.Equal (!music, manager.GetComponent<AudioSource> ().mute);
 	}
 
 	[Fact]
