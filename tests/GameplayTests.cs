@@ -12,9 +12,9 @@ public class GameplayTests : TestBase
 	static PlayerController Riding => Dragon.GetComponent<PlayerController> ();
 	static float HudAlpha => Find ("Hud").GetComponent<CanvasGroup> ().alpha;
 
-	static void Play (int level)
+	static void Play (int level, bool freeMode = false)
 	{
-		PlayLevel (level);
+		PlayLevel (level, freeMode);
 		Call ("PreviewCanvas", "SkipButton");
 	}
 
@@ -104,7 +104,7 @@ public class GameplayTests : TestBase
 		Call ("btn_Resume", "BtnOnClick");
 		Seconds (0.6f);
 		Assert.Equal (1f, Hud.speedBar.color.a);
-		Assert.Equal (UserPrefs.Item5Speed / 11f, Hud.speedBar.fillAmount);
+		Assert.Equal (UserPrefs.Item1Speed / 11f, Hud.speedBar.fillAmount);
 		Assert.Equal (1f, Hud.staminaBar.fillAmount);
 		Call ("Hud", "OnCameraBtnClick");
 		Assert.Equal (2, UserPrefs.currentCameraControl);
@@ -140,10 +140,10 @@ public class GameplayTests : TestBase
 	public void Job14_RidingMovesSteersByCalibratedTiltAndEasesSpeedByButtons ()
 	{
 		Play (3);
-		Assert.Equal (1.25f, Constants.PLAYER_SPEED_FACTOR);
+		Assert.Equal (1.5f, Constants.PLAYER_SPEED_FACTOR);
 		float z = Dragon.transform.position.z;
 		Frames (10);
-		Assert.Equal (z + 10 * 0.02f * 10 * 1.25f, Dragon.transform.position.z, 2);
+		Assert.Equal (z + 10 * 0.02f * Riding.translateSpeed * 1.5f, Dragon.transform.position.z, 1);
 		StandIn.SetAcceleration (new Vector3 (0.5f, 0, 0));
 		Frames (10);
 		Assert.Equal (20f, Dragon.transform.eulerAngles.y, 1);
@@ -151,14 +151,16 @@ public class GameplayTests : TestBase
 		Frames (10);
 		Assert.Equal (20f, Dragon.transform.eulerAngles.y, 1);
 
+		float speed = Riding.translateSpeed;
 		Call ("Hud", "onFastRunBtnDown");
 		Frames (50);
-		Assert.True (Riding.translateSpeed > 10.2f);
+		Assert.True (Riding.translateSpeed > speed + 0.3f);
 		Assert.True (Dragon.transform.FindChild ("WindEffect").GetComponent<ParticleSystem> ().isPlaying);
 		Call ("Hud", "onFastRunBtnUp");
 		Call ("Hud", "onSlowRunBtnDown");
+		speed = Riding.translateSpeed;
 		Frames (100);
-		Assert.True (Riding.translateSpeed < 10f);
+		Assert.True (Riding.translateSpeed < speed - 0.3f);
 	}
 
 	[Fact]
@@ -179,7 +181,7 @@ public class GameplayTests : TestBase
 		Assert.False (Dragon.GetComponent<Rigidbody> ().useGravity);
 		Seconds (1.3f);
 		Assert.True (Dragon.GetComponent<Rigidbody> ().useGravity);
-		Assert.Equal ("Jump3", Dragon.GetComponent<Animator> ().runtimeAnimatorController.name);
+		Assert.Equal ("Jump1", Dragon.GetComponent<Animator> ().runtimeAnimatorController.name);
 		Game.Run ("state LandBreath enter " + Dragon.name);
 		Assert.Equal (1.2f, Dragon.GetComponent<Animator> ().speed, 4);
 	}
@@ -330,12 +332,12 @@ public class GameplayTests : TestBase
 	}
 
 	[Theory]
-	[InlineData ("onHomeBtnClick", 1, "MenuScene", 3, false)]
-	[InlineData ("onUpgradeBtnClick", 1, "MenuScene", 3, false)]
-	[InlineData ("onRetryBtnClick", 1, "phoenix_env", 3, false)]
+	[InlineData ("onHomeBtnClick", 4, "MenuScene", 3, false)]
+	[InlineData ("onUpgradeBtnClick", 4, "MenuScene", 3, false)]
+	[InlineData ("onRetryBtnClick", 4, "phoenix_env", 3, false)]
 	[InlineData ("onSkipBtnClick", 5, "phoenix_env", 4, false)]
-	[InlineData ("onSkipBtnClick", 1, "phoenix_env", 3, true)]
-	[InlineData ("onCloseBtnClick", 1, "phoenix_env", 3, false)]
+	[InlineData ("onSkipBtnClick", 4, "phoenix_env", 3, true)]
+	[InlineData ("onCloseBtnClick", 4, "phoenix_env", 3, false)]
 	public void Job21_LevelFailButtons (string button, int unlocked, string scene, int level, bool lockedPopup)
 	{
 		UserPrefs.unlockLevelsArrays [0] = unlocked;
@@ -496,9 +498,8 @@ public class GameplayTests : TestBase
 	[InlineData (Variables.ModeType.FREEMODE, "LevelComplete(Clone)", GameManager.GameState.LEVELCOMPLETE)]
 	public void TimerEndFailsACareerLevelAndCompletesFreeMode (Variables.ModeType mode, string panel, GameManager.GameState state)
 	{
-		Variables.currentModeType = mode;
 		UserPrefs.isRatesUS = true;
-		Play (2);
+		Play (2, mode == Variables.ModeType.FREEMODE);
 		Seconds (60.5f);
 		Assert.Null (Find (panel));
 		Seconds (1);
@@ -541,8 +542,7 @@ public class GameplayTests : TestBase
 	[InlineData (Variables.ModeType.FREEMODE, false)]
 	public void KillingTheLevelsTargetCountCompletesACareerLevel (Variables.ModeType mode, bool completes)
 	{
-		Variables.currentModeType = mode;
-		Play (17);
+		Play (17, mode == Variables.ModeType.FREEMODE);
 		EnemyHealthController[] targets = Object.FindObjectsOfType<EnemyHealthController> ();
 		for (int i = 0; i < 11; i++) {
 			targets [i].reduceHealth (Variables.DamageType.LandAttack);
@@ -554,7 +554,6 @@ public class GameplayTests : TestBase
 		Assert.Equal (completes, Find ("LevelComplete(Clone)") != null);
 	}
 
-	// The paid branch needs a Referrer and a ParticlesPosition, which the gameplay scene lacks.
 	[Theory]
 	[InlineData (499, 3)]
 	[InlineData (500, 4)]

@@ -309,7 +309,7 @@ public class MenuTests : TestBase
 	{
 		ToPlayerSelection ();
 		foreach (string popup in new[] { "PurchaseConfirmation", "LevelOutOfCoins", "InAppMessage", "LevelThankyou" }) {
-			Object.Instantiate (Resources.Load ("uGUIMenus/" + popup));
+			Game.Run ("open uGUIMenus/" + popup);
 		}
 		foreach (string popup in new[] { "LevelThankyou", "InAppMessage", "LevelOutOfCoins", "PurchaseConfirmation" }) {
 			Back ();

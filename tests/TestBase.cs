@@ -71,12 +71,24 @@ public abstract class TestBase : IDisposable
 		Game.Run ("load MenuScene");
 	}
 
-	// Plays the level from a started game, as the menu's loading does.
-	protected static void PlayLevel (int level)
+	// Plays the level through the menus (career: the level, Begin; free mode: the last level
+	// played), then the saved player and Play, as a player who has unlocked it does.
+	protected static void PlayLevel (int level, bool freeMode = false)
 	{
-		StartGame ();
+		UserPrefs.unlockLevelsArrays [0] = Math.Max (UserPrefs.unlockLevelsArrays [0], level + 1);
 		UserPrefs.currentLevel = level;
-		Game.Run ("load phoenix_env");
+		UserPrefs.isFreeModeAllowedToPlay = freeMode;
+		StartGame ();
+		if (freeMode) {
+			Call ("ModeSelectionMenu(Clone)", "OnFreeModeBtnClick");
+		} else {
+			Call ("ModeSelectionMenu(Clone)", "OnCareerModeBtnClick");
+			Seconds (1.1f);
+			Call ("MainMenu(Clone)", "OnLevelBtnClick", level.ToString ());
+			Call ("LevelObjective(Clone)", "onBeginBtnClick");
+		}
+		Seconds (1.1f);
+		Call ("PlayerSelectionMenu(Clone)", "OnPlayBtnClick");
 		Frames (3);
 	}
 
