@@ -9,7 +9,6 @@ namespace UnityEngine
 		public static void LoadLevel (string name) => StandIn.RequestLoad (name, -1);
 		public static void LoadLevel (int index) => StandIn.RequestLoad (null, index);
 		public static AsyncOperation LoadLevelAsync (string levelName) => StandIn.RequestLoad (levelName, -1);
-		public static AsyncOperation LoadLevelAsync (int index) => StandIn.RequestLoad (null, index);
 		public static void Quit () => Debug.Log ("Application.Quit");
 		public static void OpenURL (string url) => Debug.Log ("Application.OpenURL " + url);
 	}
@@ -35,7 +34,6 @@ namespace UnityEngine
 	public static class Resources
 	{
 		public static Object Load (string path) => StandIn.prefabs.TryGetValue (path, out GameObject g) ? g : null;
-		public static T Load<T> (string path) where T : Object => Load (path) as T;
 	}
 
 	public static class Screen

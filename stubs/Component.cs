@@ -12,7 +12,6 @@ namespace UnityEngine
 		public GameObject gameObject => go;
 		public Transform transform => go.tr;
 		public T GetComponent<T> () => go.GetComponent<T> ();
-		public Component GetComponent (Type type) => go.GetComponent (type);
 		public T GetComponentInChildren<T> (bool includeInactive = false) => go.GetComponentInChildren<T> (includeInactive);
 		public T[] GetComponentsInChildren<T> (bool includeInactive = false) => go.GetComponentsInChildren<T> (includeInactive);
 		public bool CompareTag (string tag) => go.tag == tag;
@@ -35,10 +34,8 @@ namespace UnityEngine
 		public void Invoke (string methodName, float time) => StandIn.invokes.Add (new StandIn.Invocation (this, methodName, time, 0));
 		public void InvokeRepeating (string methodName, float time, float repeatRate) => StandIn.invokes.Add (new StandIn.Invocation (this, methodName, time, repeatRate));
 		public void CancelInvoke () => StandIn.invokes.RemoveAll (i => ReferenceEquals (i.owner, this));
-		public void CancelInvoke (string methodName) => StandIn.invokes.RemoveAll (i => ReferenceEquals (i.owner, this) && i.name == methodName);
 		public Coroutine StartCoroutine (IEnumerator routine) => StandIn.StartCoroutine (this, routine);
 		public void StopCoroutine (Coroutine routine) { if (!(routine is null) && ReferenceEquals (routine.owner, this)) StandIn.StopRoutines (r => r == routine); }
-		public void StopCoroutine (IEnumerator routine) => StandIn.StopRoutines (r => ReferenceEquals (r.owner, this) && r.root == routine);
 		public static void print (object message) => Debug.Log (message);
 	}
 
@@ -55,7 +52,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal IEnumerator root;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator> ();
 		internal object wait;
 		internal double until;

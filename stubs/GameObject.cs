@@ -1,4 +1,4 @@
-// Stand-in of Unity's GameObject: name, tag, layer, active state, components and the Find family.
+// Stand-in of Unity's GameObject: name, tag, active state, components and the Find family.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,14 +11,9 @@ namespace UnityEngine
 		internal Transform tr;
 		internal bool active = true, isAsset, deferred, keep;
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject () : this (false, "New Game Object") { }
 		public GameObject (string name) : this (false, name) { }
-		public GameObject (string name, params Type[] components) : this (false, name)
-		{
-			foreach (Type t in components) AddComponent (t);
-		}
 		internal GameObject (bool rect, string name)
 		{
 			this.name = name;

@@ -24,7 +24,6 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3 (float x, float y) { this.x = x; this.y = y; z = 0; }
 		public static Vector3 zero => new Vector3 (0, 0, 0);
 		public static Vector3 one => new Vector3 (1, 1, 1);
 		public static Vector3 forward => new Vector3 (0, 0, 1);
@@ -146,8 +145,6 @@ namespace UnityEngine
 		public static int Clamp (int value, int min, int max) => value < min ? min : value > max ? max : value;
 		public static float Clamp01 (float value) => Clamp (value, 0f, 1f);
 		public static float Abs (float f) => Math.Abs (f);
-		public static int Abs (int i) => Math.Abs (i);
-		public static float Max (float a, float b) => a > b ? a : b;
 		public static int Max (int a, int b) => a > b ? a : b;
 		public static int CeilToInt (float f) => (int)Math.Ceiling (f);
 		public static float Atan2 (float y, float x) => (float)Math.Atan2 (y, x);
@@ -157,7 +154,6 @@ namespace UnityEngine
 	{
 		public float r, g, b, a;
 		public Color (float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public Color (float r, float g, float b) : this (r, g, b, 1f) { }
 		public static Color white => new Color (1, 1, 1, 1);
 		public static bool operator == (Color x, Color y) => x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a;
 		public static bool operator != (Color x, Color y) => !(x == y);

@@ -43,11 +43,8 @@ namespace UnityEngine
 		}
 		public static Object Instantiate (Object original) => StandIn.Clone (original, null, null);
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) => StandIn.Clone (original, position, rotation);
-		public static T Instantiate<T> (T original) where T : Object => (T)StandIn.Clone (original, null, null);
-		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object => (T)StandIn.Clone (original, position, rotation);
 		public static Object FindObjectOfType (Type type) { Object[] a = StandIn.FindAll (type); return a.Length > 0 ? a [0] : null; }
 		public static T FindObjectOfType<T> () where T : Object => (T)FindObjectOfType (typeof (T));
-		public static Object[] FindObjectsOfType (Type type) => StandIn.FindAll (type);
 		public static T[] FindObjectsOfType<T> () where T : Object => Array.ConvertAll (StandIn.FindAll (typeof (T)), o => (T)o);
 	}
 

@@ -289,7 +289,7 @@ namespace UnityEngine
 				Debug.LogError ("Coroutine couldn't be started because the the game object '" + b.name + "' is inactive!");
 				return null;
 			}
-			Coroutine co = new Coroutine { owner = b, root = e };
+			Coroutine co = new Coroutine { owner = b };
 			co.stack.Push (e);
 			routines.Add (co);
 			Step (co);
@@ -446,7 +446,7 @@ namespace UnityEngine
 
 		static GameObject CloneTree (GameObject s, Dictionary<Object, Object> map, List<(Component, Component)> pairs)
 		{
-			GameObject g = new GameObject (s.tr is RectTransform, s.name) { tag = s.tag, layer = s.layer, active = s.active };
+			GameObject g = new GameObject (s.tr is RectTransform, s.name) { tag = s.tag, active = s.active };
 			map [s] = g;
 			map [s.tr] = g.tr;
 			pairs.Add ((s.tr, g.tr));
