@@ -110,7 +110,9 @@ public static class GameplayScene
 		Box ("InnerWall", "InnerWall", new Vector3 (80, 5, 0), new Vector3 (1, 10, 5), true);
 		Box ("HorseStable", null, new Vector3 (90, 1, 0), new Vector3 (5, 2, 5), true).AddComponent<HorseStable> ();
 		// Asleep (animator off) until NPCManager wakes those near the player.
-		Npc<NPCAlly> ("NPCAlly", new Vector3 (20, 1, -100)).setParameters (2, 4, 6, 1);
+		NPCAlly ally = Npc<NPCAlly> ("NPCAlly", new Vector3 (20, 1, -100));
+		ally.setParameters (2, 4, 6, 1);
+		ally.useAnimator (true);
 		Npc<NPCQuest> ("NPCQuest", new Vector3 (30, 1, -100)).setParameters (1, 3);
 		GameObject walker = Build.Obj ("Walker");
 		walker.AddComponent<CharacterController> ();
@@ -270,9 +272,12 @@ public static class GameplayScene
 		return t;
 	}
 
+	// The game's code starts these itself with Play (), so they do not play on awake.
 	static ParticleSystem Particle (GameObject parent, string name)
 	{
-		return Build.Obj (name, parent).AddComponent<ParticleSystem> ();
+		ParticleSystem p = Build.Obj (name, parent).AddComponent<ParticleSystem> ();
+		p.playOnAwake = false;
+		return p;
 	}
 
 	static void Set (object target, string field, object value)

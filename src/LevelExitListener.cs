@@ -253,6 +253,7 @@ public class LevelExitListener : MonoBehaviour {
         }
         
 		GameObject.FindWithTag("Player").GetComponent<DragonController>().enabled = true;
+		GameObject.FindWithTag("Player").GetComponent<TapControl>().Invoke("UnBlockTap",1.0f);
 
         Time.timeScale = 1;
 		Variables.isPaused = false;

@@ -44,6 +44,8 @@ public class LevelFailListener : MonoBehaviour
     {
         if (UserPrefs.isMusic)
             SingeltonBase<SoundManager>.Instance.UnMuteMusic();
+        if (UserPrefs.isSound)
+            SingeltonBase<SoundManager>.Instance.UnMuteSound();
         SingeltonBase<AdsManager>.Instance.ShowMopubAdOnLevelEnd();
         Time.timeScale = 1;
         Destroy(GameObject.FindWithTag("LevelFail"));
@@ -55,6 +57,8 @@ public class LevelFailListener : MonoBehaviour
     {
         if (UserPrefs.isMusic)
             SingeltonBase<SoundManager>.Instance.UnMuteMusic();
+        if (UserPrefs.isSound)
+            SingeltonBase<SoundManager>.Instance.UnMuteSound();
         SingeltonBase<AdsManager>.Instance.ShowMopubAdOnLevelEnd();
         Time.timeScale = 1;
         Destroy(GameObject.FindWithTag("LevelFail"));
@@ -68,6 +72,8 @@ public class LevelFailListener : MonoBehaviour
     {
         if (UserPrefs.isMusic)
             SingeltonBase<SoundManager>.Instance.UnMuteMusic();
+        if (UserPrefs.isSound)
+            SingeltonBase<SoundManager>.Instance.UnMuteSound();
         SingeltonBase<AdsManager>.Instance.ShowMopubAdOnLevelEnd();
         Time.timeScale = 1;
         ShowSkipMenu();
@@ -77,6 +83,8 @@ public class LevelFailListener : MonoBehaviour
     {
         if (UserPrefs.isMusic)
             SingeltonBase<SoundManager>.Instance.UnMuteMusic();
+        if (UserPrefs.isSound)
+            SingeltonBase<SoundManager>.Instance.UnMuteSound();
         SingeltonBase<AdsManager>.Instance.ShowMopubAdOnLevelEnd();
         Time.timeScale = 1;
         SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.PLAYERSELECTIONMENU);
@@ -86,6 +94,8 @@ public class LevelFailListener : MonoBehaviour
     {
         if (UserPrefs.isMusic)
             SingeltonBase<SoundManager>.Instance.UnMuteMusic();
+        if (UserPrefs.isSound)
+            SingeltonBase<SoundManager>.Instance.UnMuteSound();
         Time.timeScale = 1;
         Destroy(GameObject.FindWithTag("LevelFail"));
     }

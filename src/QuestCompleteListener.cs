@@ -93,8 +93,8 @@ public class QuestCompleteListener : MonoBehaviour {
 		}
 		else if(name.Equals("btn_Twitter"))
 		{
-				 
-			
+			SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
+			ShowTwitter();
 		}
 		else if(name.Equals("btn_Everyplay"))
 		{

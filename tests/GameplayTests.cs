@@ -129,6 +129,8 @@ public class GameplayTests : TestBase
 		Hud.reduceHealth (0.4f);
 		Hud.IncreaseHealth (0.1f);
 		Assert.Equal (0.7f, Hud.playerHealthBar.fillAmount, 4);
+		Hud.IncreaseHealth (0.5f);
+		Assert.Equal (1f, Hud.playerHealthBar.fillAmount);
 		Hud.ToggleHUD (false);
 		Assert.Equal (0f, HudAlpha);
 		Hud.DisbaleAttack (false);
@@ -218,6 +220,7 @@ public class GameplayTests : TestBase
 	public void Job17_TapFireballDoubleTapGrabFireButtonAndFireBreathKillTheLevelsTargets ()
 	{
 		Play (3);
+		Assert.False (Dragon.transform.FindChild ("FireBreath").GetComponent<ParticleSystem> ().isPlaying);
 		Hover ();
 		GameObject archer = Find ("Archer");
 		OnTapRay (archer, 600, 20);
@@ -290,6 +293,7 @@ public class GameplayTests : TestBase
 		Assert.Null (Find ("LevelExit(Clone)"));
 		Assert.Equal (1f, Time.timeScale);
 		Assert.Equal (GameManager.GameState.GAMEPLAY, State);
+		Seconds (1.1f);
 
 		Game.Run ("key escape");
 		Frames (1);
@@ -299,6 +303,8 @@ public class GameplayTests : TestBase
 		Assert.Null (Find ("LevelExit(Clone)"));
 		Assert.False (Variables.isPaused);
 		Assert.True (Dragon.GetComponent<DragonController> ().enabled);
+		Seconds (1.1f);
+		Assert.EndsWith ("blockTap = False", Game.Run ("show " + Dragon.name + " TapControl.blockTap"));
 
 		Call ("Hud", "OnPauseClick");
 		Frames (2);
@@ -356,6 +362,7 @@ public class GameplayTests : TestBase
 		Assert.Equal (lockedPopup, Find ("LevelFail(Clone)") != null);
 		Assert.Equal (1f, Time.timeScale);
 		Assert.True (SingeltonBase<SoundManager>.Instance.GetComponent<AudioSource> ().mute);
+		Assert.False (SingeltonBase<SoundManager>.Instance.runSoundSource.mute);
 	}
 
 	[Fact]
@@ -367,6 +374,8 @@ public class GameplayTests : TestBase
 		Assert.Equal (1f, Find ("img_Share").GetComponent<CanvasGroup> ().alpha);
 		Call ("btn_Facebook", "OnBtnClick");
 		Assert.True (UserPrefs.isFbFan);
+		Call ("btn_Twitter", "OnBtnClick");
+		Assert.True (UserPrefs.isTwitterAnnouncer);
 		Call ("btn_Resume", "OnBtnClick");
 		Frames (1);
 		Assert.Null (Find ("QuestComplete(Clone)"));
@@ -421,7 +430,6 @@ public class GameplayTests : TestBase
 		NPCAlly ally = Find ("NPCAlly").GetComponent<NPCAlly> ();
 		Assert.True (ally.GetComponent<Animator> ().enabled);
 		ally.getPlayer ();
-		ally.useAnimator (true);
 		Vector3 p = ally.transform.position;
 		Frames (1);
 		Assert.True (ally.getNPCAnimation ().currentAnimationEquals ("IsLocomotion"));
