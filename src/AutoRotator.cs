@@ -43,7 +43,7 @@ public class AutoRotator : MonoBehaviour
 
 		void OnTriggerExit (Collider collide)
 		{
-				if (collide.CompareTag ("OuterWall")) {
+				if (collide.CompareTag ("OuterWall") || collide.CompareTag ("InnerWall")) {
 						OuterTrigger = false;
 				}
 		}

@@ -17,6 +17,7 @@ public class CSharpFPS : MonoBehaviour
 
 		if( !fps ){
 			print( "FramesPerSecond needs a GUIText component!" );
+			enabled = false;
 			return;
 		}
 		

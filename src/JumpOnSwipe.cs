@@ -33,7 +33,7 @@ public class JumpOnSwipe : MonoBehaviour {
 						firstPressPos= new Vector2(touch.position.x,touch.position.y);
 						trackSwipe=true;
 					}
-					if(touch.phase==TouchPhase.Moved) {
+					if(touch.phase==TouchPhase.Moved && trackSwipe) {
 						secondPressPos= new Vector2(touch.position.x,touch.position.y);
 						currentSwipe= secondPressPos-firstPressPos;
 						// Jumps only on an upward swipe longer than MinSwipeDistance whose

@@ -197,6 +197,8 @@ public class LevelExitListener : MonoBehaviour {
         }
 		Instantiate(Resources.Load("uGUIMenus/Loading"));
 		
+		Time.timeScale = 1;
+		
 		SingeltonBase<AdsManager>.Instance.ShowMopubAdOnLevelEnd();
 		
 		refObj.setMissionType();
@@ -360,9 +362,12 @@ public class LevelExitListener : MonoBehaviour {
 			SingeltonBase<AdsManager>.Instance.ShowMopubAdOnLevelEnd();
 			Variables.isPaused = false;
 			Destroy(GameObject.FindWithTag("LevelExit"));
-			// Unlike BtnOnClose, this path requires the Manager to carry PauseResume.
-			manager.GetComponent<PauseResume>().UnFreeze();
-			manager.GetComponent<PauseResume>().resumeGame();
+			// As in BtnOnClose, PauseResume is only called when the Manager has it.
+			if(manager.GetComponent<PauseResume>())
+			{
+				manager.GetComponent<PauseResume>().UnFreeze();
+				manager.GetComponent<PauseResume>().resumeGame();
+			}
 			Time.timeScale = 1;
 			SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.NONE);
 			Application.LoadLevel("MenuScene");

@@ -13,6 +13,13 @@ public class LevelSettingsListener : MonoBehaviour
 
     void Start()
 	{
+        if (GameObject.FindWithTag("Referrer") == null)
+        {
+            GameObject ref_GO = (GameObject)Instantiate(Resources.Load("Referrer"));
+            references = ref_GO.GetComponent<ReferenceScript>();
+        }
+        else
+            references = GameObject.FindWithTag("Referrer").GetComponent<ReferenceScript>();
         Images = transform.parent.GetComponentsInChildren<Image>();
         Text = transform.parent.GetComponentsInChildren<Text>();
         obj = GameObject.FindWithTag("Referrer").GetComponent<FadeInOut>();
@@ -21,13 +28,6 @@ public class LevelSettingsListener : MonoBehaviour
         btnMusic = GameObject.FindWithTag("btnMusic");
         btnSound = GameObject.FindWithTag("btnSound");
 
-        if (GameObject.FindWithTag("Referrer") == null)
-        {
-            GameObject ref_GO = (GameObject)Instantiate(Resources.Load("Referrer"));
-            references = ref_GO.GetComponent<ReferenceScript>();
-        }
-        else
-            references = GameObject.FindWithTag("Referrer").GetComponent<ReferenceScript>();
         if (gameObject.name.Equals("btn_Cancel"))
         {
             SingeltonBase<SubMenuManager>.Instance.EnableBackground();

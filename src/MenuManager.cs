@@ -84,7 +84,7 @@ public class MenuManager : SingeltonBase<MenuManager>
 			Instantiate (Resources.Load ("uGUIMenus/PlayerSelectionMenu"));	
 			SingeltonBase<GameManager>.Instance.ChangeState (GameManager.GameState.PLAYERSELECTIONMENU);	
 		} else {
-			currentMenu = 0;
+			currentMenu = 1;
 			Instantiate (Resources.Load ("uGUIMenus/MainMenu"));	
 			SingeltonBase<GameManager>.Instance.ChangeState (GameManager.GameState.MAINMENU);	
 		}
@@ -338,11 +338,8 @@ public class MenuManager : SingeltonBase<MenuManager>
 			if (GameObject.FindWithTag ("PlayerRevivalMenu")) {
 				break;
 			}
-			// Both checks can pass on one press; the second PAUSEMENU leaves the previous state alone.
-			if (!GameObject.FindWithTag ("LevelExit")) {
-				SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.PAUSEMENU);
-			}
-			if (GameObject.FindGameObjectWithTag ("Loading") == null) {
+			// The pause menu opens only when neither it nor the loading screen is shown.
+			if (!GameObject.FindWithTag ("LevelExit") && GameObject.FindGameObjectWithTag ("Loading") == null) {
 				SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.PAUSEMENU);
 			}
 			break;

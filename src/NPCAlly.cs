@@ -37,7 +37,7 @@ public class NPCAlly : NPC {
 
     public void goAway()
     {
-        if (!NPCAnim.currentAnimationEquals("IsLocomotion"))
+        if (isAnimatorPresent && !NPCAnim.currentAnimationEquals("IsLocomotion"))
         {
             NPCAnim.locomotionAnimation();
         }
@@ -47,7 +47,7 @@ public class NPCAlly : NPC {
 
     public void followPlayer()
     {
-        if (!NPCAnim.currentAnimationEquals("IsLocomotion"))
+        if (isAnimatorPresent && !NPCAnim.currentAnimationEquals("IsLocomotion"))
         {
             NPCAnim.locomotionAnimation();
         }

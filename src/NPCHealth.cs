@@ -27,6 +27,8 @@ public class NPCHealth {
     public void setCurrentHealth(int health)
     {
         currentHealth = health;
+
+        isDead = checkDeathStatus();
     }
 
     public void reduceHealth(int healthDecrement)

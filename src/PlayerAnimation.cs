@@ -38,6 +38,8 @@ public class PlayerAnimation {
     public void RunAnimation()
     {
         playerAnim.SetBool("Run", true);
+        playerAnim.SetBool("FastRun", false);
+        playerAnim.SetBool("SlowRun", false);
     }
     public void JumpAnimation()
     {
@@ -46,9 +48,11 @@ public class PlayerAnimation {
     public void FastRunAnimation()
     {
         playerAnim.SetBool("FastRun", true);
+        playerAnim.SetBool("SlowRun", false);
     }
     public void SlowRunAnimation()
     {
         playerAnim.SetBool("SlowRun", true);
+        playerAnim.SetBool("FastRun", false);
     }
 }

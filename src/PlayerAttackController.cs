@@ -27,7 +27,9 @@ public class PlayerAttackController : MonoBehaviour
 
 		void OnTriggerExit (Collider other)
 		{
-				target = null;
+				if (other.gameObject == target) {
+						target = null;
+				}
 				if (other.gameObject.tag.Equals ("Monster") || other.gameObject.tag.Equals ("Archer")) {
 						handler.hideEnemyHealthBar ();
 				}
@@ -35,7 +37,7 @@ public class PlayerAttackController : MonoBehaviour
 
 		public void landAttack ()
 		{
-				Vector3 checkRange = Vector3.forward * 2f;
+				Vector3 checkRange = transform.forward * 2f;
 				Collider[] hitColliders = Physics.OverlapSphere (this.transform.position + checkRange, 1.5f);		
 				foreach (Collider c in hitColliders) {
 						if (c.CompareTag ("Archer")) {				

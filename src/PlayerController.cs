@@ -105,6 +105,7 @@ public class PlayerController : MonoBehaviour {
             {
                 SingeltonBase<SoundManager>.Instance.stopRunSound();
             }
+			playerAnimation.RunAnimation();
 			effectsController.stopWindEffect();
             translateSpeed = Mathf.Lerp(translateSpeed , eventhandler.originalSpeed , Time.deltaTime * speedFactor);
             // The coin reward re-arms only once speed settles within ±0.2 of originalSpeed.

@@ -53,6 +53,7 @@ public class RateUsContoller : MonoBehaviour
             Application.OpenURL("market://details?id=com.brilaro.angry.phoenix.revenge");
         }
         UserPrefs.isRatesUS = true;
+        UserPrefs.Save();
         Destroy(GameObject.FindWithTag("RateUs"));
     }
 

@@ -34,7 +34,7 @@ public class TapControl : MonoBehaviour {
 	void Awake () 
 	{
 		isInMotionStartingArea = new Rect (0, 0, (Screen.width/4)+50, (Screen.height/4)+50);
-		isPauseArea=new Rect (0, Screen.height, Screen.width/2, Screen.height/2);
+		isPauseArea=new Rect (0, Screen.height/2, Screen.width/2, Screen.height/2);
 		CoolDownTimer = 0;
 		coolDownValue = 0.0f;
 		AnyButtonPress = false;

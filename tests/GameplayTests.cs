@@ -26,9 +26,9 @@ public class GameplayTests : TestBase
 	}
 
 	// Puts the object where the ray of a tap at that screen point runs, at that distance.
-	static void OnTapRay (GameObject target, float x, float distance, float below = 0)
+	static void OnTapRay (GameObject target, float x, float distance, float below = 0, float y = 240)
 	{
-		target.transform.position = Camera.main.ScreenPointToRay (new Vector3 (x, 240, 0)).GetPoint (distance) - new Vector3 (0, below, 0);
+		target.transform.position = Camera.main.ScreenPointToRay (new Vector3 (x, y, 0)).GetPoint (distance) - new Vector3 (0, below, 0);
 	}
 
 	// Brings the object onto the player for a few physics steps, then takes it away again.
@@ -113,9 +113,13 @@ public class GameplayTests : TestBase
 		Assert.Equal (1, UserPrefs.currentCameraControl);
 
 		GameObject skeleton = Find ("Skeleton");
+		Transform wall = Find ("InnerWall").transform;
+		Vector3 wallAt = wall.position;
+		wall.position = skeleton.transform.position;
 		Dragon.transform.position = skeleton.transform.position + new Vector3 (0, 0, -6);
 		Frames (16);
 		Riding.enabled = false;
+		wall.position = wallAt;
 		Seconds (1.1f);
 		Assert.True (Dragon.GetComponent<DragonController> ().IsLanding);
 		Assert.NotNull (Find ("btn_LandAttack"));
@@ -125,6 +129,11 @@ public class GameplayTests : TestBase
 		Assert.Equal (0f, Hud.enemyHealthBar.fillAmount);
 		Assert.True (skeleton.GetComponent<Animator> ().GetBool ("IsDeath"));
 		Assert.Equal (0f, Hud.enemyHealthPanel.alpha);
+		GameObject archer = Find ("Archer");
+		Dragon.transform.rotation = Quaternion.Euler (0, 90, 0);
+		archer.transform.position = Dragon.transform.position + Dragon.transform.forward * 2;
+		Call (Dragon.name, "landAttack1");
+		Assert.True (archer.GetComponent<Animator> ().GetBool ("IsDeath"));
 
 		Hud.reduceHealth (0.4f);
 		Hud.IncreaseHealth (0.1f);
@@ -163,6 +172,11 @@ public class GameplayTests : TestBase
 		speed = Riding.translateSpeed;
 		Frames (100);
 		Assert.True (Riding.translateSpeed < speed - 0.3f);
+		Animator animator = Dragon.GetComponent<Animator> ();
+		Assert.False (animator.GetBool ("FastRun"));
+		Call ("Hud", "onSlowRunBtnUp");
+		Frames (1);
+		Assert.False (animator.GetBool ("SlowRun"));
 	}
 
 	[Fact]
@@ -174,7 +188,6 @@ public class GameplayTests : TestBase
 		Assert.True (Riding.isTutorialRunning);
 		Game.Run ("touch began 400 100");
 		Game.Run ("touch moved 400 200");
-		Game.Run ("touch ended 400 200");
 		Frames (1);
 		Assert.Null (Find ("JumpTutorial(Clone)"));
 		Assert.True (Riding.enabled);
@@ -183,6 +196,8 @@ public class GameplayTests : TestBase
 		Assert.False (Dragon.GetComponent<Rigidbody> ().useGravity);
 		Seconds (1.3f);
 		Assert.True (Dragon.GetComponent<Rigidbody> ().useGravity);
+		Assert.EndsWith ("isJumpSoundPlayable = True", Game.Run ("show " + Dragon.name + " JumpOnSwipe.isJumpSoundPlayable"));
+		Game.Run ("touch ended 400 200");
 		Assert.Equal ("Jump1", Dragon.GetComponent<Animator> ().runtimeAnimatorController.name);
 		Game.Run ("state LandBreath enter " + Dragon.name);
 		Assert.Equal (1.2f, Dragon.GetComponent<Animator> ().speed, 4);
@@ -209,6 +224,10 @@ public class GameplayTests : TestBase
 		Riding.LevelComplete = true;
 		Meet ("OuterWall", 20);
 		Assert.InRange (Dragon.transform.eulerAngles.y, 300f, 359f);
+		Meet ("InnerWall", 20);
+		float y = Dragon.transform.eulerAngles.y;
+		Frames (20);
+		Assert.Equal (y, Dragon.transform.eulerAngles.y, 1);
 		GameObject horse = Find ("AIHorse");
 		horse.GetComponent<Animator> ().SetBool ("Walk", true);
 		horse.transform.position = Find ("HorseStable").transform.position;
@@ -223,6 +242,10 @@ public class GameplayTests : TestBase
 		Assert.False (Dragon.transform.FindChild ("FireBreath").GetComponent<ParticleSystem> ().isPlaying);
 		Hover ();
 		GameObject archer = Find ("Archer");
+		OnTapRay (archer, 100, 20, 0, 400);
+		Game.Run ("tap 100 400");
+		Seconds (1);
+		Assert.False (archer.transform.FindChild ("HitEffect").GetComponent<ParticleSystem> ().isPlaying);
 		OnTapRay (archer, 600, 20);
 		Game.Run ("tap 600 240");
 		Seconds (1);
@@ -235,9 +258,9 @@ public class GameplayTests : TestBase
 		Seconds (1);
 		Assert.Null (Find ("Archer"));
 
-		Game.Run ("tap 200 240");
-		OnTapRay (Find ("Skeleton"), 200, 25, 4);
-		Game.Run ("tap 200 240");
+		Game.Run ("tap 200 200");
+		OnTapRay (Find ("Skeleton"), 200, 25, 4, 200);
+		Game.Run ("tap 200 200");
 		DragonController dragon = Dragon.GetComponent<DragonController> ();
 		Assert.True (dragon.isGrabbingTarget);
 		Assert.Equal (0f, HudAlpha);
@@ -305,6 +328,13 @@ public class GameplayTests : TestBase
 		Assert.True (Dragon.GetComponent<DragonController> ().enabled);
 		Seconds (1.1f);
 		Assert.EndsWith ("blockTap = False", Game.Run ("show " + Dragon.name + " TapControl.blockTap"));
+
+		Call ("Hud", "OnPauseClick");
+		Frames (2);
+		Call ("btn_Restart", "onRetryBtnClick");
+		Assert.Equal (1f, Time.timeScale);
+		Frames (3);
+		Call ("PreviewCanvas", "SkipButton");
 
 		Call ("Hud", "OnPauseClick");
 		Frames (2);

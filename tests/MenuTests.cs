@@ -60,6 +60,11 @@ public class MenuTests : TestBase
 		Assert.True (Open ("Loading"));
 		Frames (3);
 		Assert.Equal ("phoenix_env", Application.loadedLevelName);
+		Game.Run ("load MenuScene");
+		Call ("MainMenu(Clone)", "OnLevelBtnClick", "0");
+		Call ("LevelObjective(Clone)", "onBeginBtnClick");
+		Seconds (1.1f);
+		Assert.True (Open ("PlayerSelectionMenu"));
 	}
 
 	// Job 2
