@@ -295,9 +295,7 @@ public class EventHandler : MonoBehaviour
 
 	public void ToggleHUD(bool toggle)
 	{
-		float temp = toggle? 1 : 0;
-		
-		refrencesObj.ShowHudAndControls (toggle, temp);
+		refrencesObj.ShowHudAndControls (toggle, toggle? 1 : 0);
 	}
 
 	void DisbaleAfterSec()
@@ -470,7 +468,7 @@ public class EventHandler : MonoBehaviour
 	///<param name="totalHealth">Total health of the enemy.</param>
 	public void setEnemyHealth(int currentHealth, int totalHealth)
 	{
-		enemyHealthBar.fillAmount = (float)currentHealth/(float)totalHealth;
+		enemyHealthBar.fillAmount = (float)currentHealth/totalHealth;
 	}
 
 	///<summary>

@@ -280,13 +280,11 @@ public class LevelExitListener : MonoBehaviour {
 		if (UserPrefs.isSound) 
 		{
 			UserPrefs.isSound = false;
-			Sprite img= references.GetSprite("sound-off");
-			btnSound.GetComponent<Image>().sprite = img;
+			btnSound.GetComponent<Image>().sprite = references.GetSprite("sound-off");
 		}
 		else{
 			UserPrefs.isSound = true;
-			Sprite img= references.GetSprite("sound-on");
-			btnSound.GetComponent<Image>().sprite = img;
+			btnSound.GetComponent<Image>().sprite = references.GetSprite("sound-on");
 		}
 		
         // Saved on each toggle so the setting persists.
@@ -304,8 +302,7 @@ public class LevelExitListener : MonoBehaviour {
 		else
 		{
 			UserPrefs.isMusic = true;
-			Sprite img= references.GetSprite("music-on");
-			btnMusic.GetComponent<Image>().sprite = img;
+			btnMusic.GetComponent<Image>().sprite = references.GetSprite("music-on");
 		}
         // Saved on each toggle so the setting persists.
         UserPrefs.Save();

@@ -46,9 +46,7 @@ public class LevelRateUsListener : MonoBehaviour
 
 	public void onStarBtnClick (int numberOfStar)  
 	{
-        int tmp = numberOfStar;
-		
-		for(int i = 1; i <= tmp ; i++)
+		for(int i = 1; i <= numberOfStar ; i++)
 		{
 			string imageName = "Image" + i.ToString();
 			Image[] childImages = starsPanel.transform.FindChild(imageName).gameObject.GetComponentsInChildren<Image>();
@@ -57,7 +55,7 @@ public class LevelRateUsListener : MonoBehaviour
 				childImages[j].enabled = true;
 			}
 		}
-        if (tmp > 2)
+        if (numberOfStar > 2)
 		{
             Invoke("RateUs", 1);
             SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.LEVELCOMPLETE);

@@ -85,14 +85,12 @@ public class LevelSettingsListener : MonoBehaviour
         if (UserPrefs.isSound)
 		{
             UserPrefs.isSound = false;
-            Sprite soundSprite = references.GetSprite("sound-off");
-            btnSound.GetComponent<Image>().sprite = soundSprite;
+            btnSound.GetComponent<Image>().sprite = references.GetSprite("sound-off");
             SingeltonBase<SoundManager>.Instance.MuteSound();
 		}
 		else{
             UserPrefs.isSound = true;
-            Sprite soundSpritec = references.GetSprite("sound-on");
-            btnSound.GetComponent<Image>().sprite = soundSpritec;
+            btnSound.GetComponent<Image>().sprite = references.GetSprite("sound-on");
             SingeltonBase<SoundManager>.Instance.UnMuteSound();
         }
         UserPrefs.Save();
@@ -128,8 +126,7 @@ public class LevelSettingsListener : MonoBehaviour
 
 	public void Close()
 	{
-        GameObject p_Go = GameObject.FindWithTag("LevelSettings");
-        Destroy(p_Go);
+        Destroy(GameObject.FindWithTag("LevelSettings"));
         SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.MAINMENU);
     }
 }

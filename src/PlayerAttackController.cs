@@ -100,14 +100,14 @@ public class PlayerAttackController : MonoBehaviour
 
 		public void landAttack3 ()
 		{
-				((TrailRenderer)GameObject.Find ("Bip001TailNub").GetComponent<TrailRenderer> ()).enabled = true;
+				GameObject.Find ("Bip001TailNub").GetComponent<TrailRenderer> ().enabled = true;
 				SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.FIREBREATHSOUND);
 				this.GetComponent<DragonController> ().GroundAttack ();
 		}
 
 		public void stopLandAttack3 ()
 		{
-				((TrailRenderer)GameObject.Find ("Bip001TailNub").GetComponent<TrailRenderer> ()).enabled = false;
+				GameObject.Find ("Bip001TailNub").GetComponent<TrailRenderer> ().enabled = false;
 		}
 
 }

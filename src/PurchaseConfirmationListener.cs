@@ -10,8 +10,7 @@ public class PurchaseConfirmationListener : MonoBehaviour
 
     public void onBtnClickYes()
     {
-        GameObject refObj = GameObject.FindWithTag("Referrer");
-        refObj.GetComponent<ReferenceScript>().InstantiateEffect();
+        GameObject.FindWithTag("Referrer").GetComponent<ReferenceScript>().InstantiateEffect();
         UserPrefs.totalCoins -= Constants.PLAYER_PRICES[UserPrefs.playerID];
         UserPrefs.playerUnlockArray[UserPrefs.playerID] = true;
         UserPrefs.Save();
