@@ -215,15 +215,15 @@ public class EventHandler : MonoBehaviour
 		currLevelTime = currLevelTime - 1;
 		if (currLevelTime >= 0) 
 		{
-			int currLevelTemp = (int)currLevelTime % 60;
-			int currLevelTemp3 = (int)currLevelTime / 60;
-			if (currLevelTemp < 10) 
+			int seconds = (int)currLevelTime % 60;
+			int minutes = (int)currLevelTime / 60;
+			if (seconds < 10) 
 			{
-				levelTimer.text = currLevelTemp3.ToString()+":0"+currLevelTemp.ToString();
+				levelTimer.text = minutes.ToString()+":0"+seconds.ToString();
 			} 
 			else 
 			{
-				levelTimer.text = currLevelTemp3.ToString()+":"+currLevelTemp.ToString();
+				levelTimer.text = minutes.ToString()+":"+seconds.ToString();
 			}
 		} 
 		else 
@@ -520,7 +520,7 @@ public class EventHandler : MonoBehaviour
 	///<summary>
 	///Enables or disables the enemies' detection and attack of the player.
 	///</summary>
-	public void DisbaleAttack(bool temp)
+	public void DisbaleAttack(bool toggle)
 	{
 		//get all skeltons and update ther AI parameters
 		allAIPlayersUsingPlayerDetection = FindObjectsOfType<PlayerDetection>();
@@ -528,7 +528,7 @@ public class EventHandler : MonoBehaviour
 		{
 			if(allAIPlayersUsingPlayerDetection[i].GetComponent<SphereCollider>())
 			{
-				if(temp)
+				if(toggle)
 				{
 					allAIPlayersUsingPlayerDetection[i].GetComponent<SphereCollider>().radius = 80;
 				}	
@@ -541,7 +541,7 @@ public class EventHandler : MonoBehaviour
 		}
 		for(int j=0; j< SkeltonMonstersAI.Length; j++)
 		{
-			SkeltonMonstersAI[j].AI.Senses.GetSensor("Eye").IsActive = temp;
+			SkeltonMonstersAI[j].AI.Senses.GetSensor("Eye").IsActive = toggle;
 			SkeltonMonstersAI[j].AI.WorkingMemory.SetItem<GameObject>("Attack",null);
 		}
 		

@@ -248,9 +248,9 @@ public class MenuManager : SingeltonBase<MenuManager>
 	public void BackButtonHandling ()
 	{
 				
-		GameObject netWorkErrorMessage = GameObject.FindWithTag ("LevelThankyou");
-		if (netWorkErrorMessage != null) {
-			Destroy (netWorkErrorMessage);
+		GameObject levelThankyou = GameObject.FindWithTag ("LevelThankyou");
+		if (levelThankyou != null) {
+			Destroy (levelThankyou);
 			return;
 		}
 				switch (SingeltonBase<GameManager>.Instance.GetCurrentGameState ()) {
@@ -270,14 +270,14 @@ public class MenuManager : SingeltonBase<MenuManager>
 			break;	
 		case GameManager.GameState.PLAYERSELECTIONMENU:
 			GameObject InAppMessage = GameObject.FindWithTag ("InAppMessage");	
-			GameObject OutOfCoins1 = GameObject.FindWithTag ("LevelOutOfCoins");
+			GameObject LevelOutOfCoins = GameObject.FindWithTag ("LevelOutOfCoins");
 			GameObject purchaseConfirmation = GameObject.FindWithTag ("PurchaseConfirmation");
 			// One popup closes per press, in this order. Only with none open does back go to the
 			// previous menu.
 			if (InAppMessage) {
 				Destroy (InAppMessage);	
-			} else if (OutOfCoins1) {
-				Destroy (OutOfCoins1);	
+			} else if (LevelOutOfCoins) {
+				Destroy (LevelOutOfCoins);	
 			} else if (purchaseConfirmation) {
 				Destroy (purchaseConfirmation);
 			} else {

@@ -16,10 +16,10 @@ public class PurchaseConfirmationListener : MonoBehaviour
         UserPrefs.Save();
         SingletonForScripts<GAManager>.Instance.LogDesignEvent("PlayerSelection:Unlock" + (UserPrefs.playerID + 1));
 
-        PlayerBuyController tmp = GameObject.FindGameObjectWithTag("PlayerSelectionMenu").GetComponent<PlayerBuyController>();
-        tmp.setBuyPanel();
-        tmp.setTotalCoins();
-        tmp.setUpgradePanel();
+        PlayerBuyController buyController = GameObject.FindGameObjectWithTag("PlayerSelectionMenu").GetComponent<PlayerBuyController>();
+        buyController.setBuyPanel();
+        buyController.setTotalCoins();
+        buyController.setUpgradePanel();
         Destroy(gameObject);
     }
 

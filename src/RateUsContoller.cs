@@ -23,18 +23,18 @@ public class RateUsContoller : MonoBehaviour
     public void BtnOnClick()
     {
         string name = gameObject.name;
-        int tmp = (int)(char.GetNumericValue(name[name.Length - 1]));
+        int numberOfStar = (int)(char.GetNumericValue(name[name.Length - 1]));
 
-        for (int i = 1; i <= tmp; i++)
+        for (int i = 1; i <= numberOfStar; i++)
         {
             string imageName = "Image" + i.ToString();
             filledStarsPanel.transform.FindChild(imageName).gameObject.SetActive(true);
         }
 
-        for (int j = 1; j <= tmp; j++)
+        for (int j = 1; j <= numberOfStar; j++)
         {
-            string imageName1 = "Image" + j.ToString();
-            emptyStarsPanel.transform.FindChild(imageName1).gameObject.SetActive(false);
+            string imageName = "Image" + j.ToString();
+            emptyStarsPanel.transform.FindChild(imageName).gameObject.SetActive(false);
         }
 
         Invoke("RateUs", 0.5f);
