@@ -59,7 +59,7 @@ public class LevelCompleteListener : MonoBehaviour {
 		// earlier level unlocks nothing. For example, currentLevel 4 with 5 unlocked becomes 6.
 		if (UserPrefs.unlockLevelsArrays[0] == UserPrefs.currentLevel + 1) 
 		{
-			if(UserPrefs.currentLevel < 17)
+			if(UserPrefs.currentLevel < Constants.Levels.LEVEL_EIGHTEEN)
 			{
 				UserPrefs.unlockLevelsArrays[0]++;
 				// Fires only on the completion that moves the value to exactly 6.
@@ -79,7 +79,7 @@ public class LevelCompleteListener : MonoBehaviour {
         UserPrefs.Save();
 
 		// At currentLevel 17, Next is hidden and Home and Retry are moved to fill its place.
-		if(UserPrefs.currentLevel == 17)
+		if(UserPrefs.currentLevel == Constants.Levels.LEVEL_EIGHTEEN)
 		{
 			btnNext.GetComponent<Image>().enabled= false;
 			btnNext.interactable = false;
@@ -180,7 +180,7 @@ public class LevelCompleteListener : MonoBehaviour {
 	void NextLevel()
 	{
         // Reached from currentLevel 17 upward, since 17 + 1 = 18.
-        if (UserPrefs.currentLevel + 1 >= 18)
+        if (UserPrefs.currentLevel + 1 >= Constants.levelsPerEpisode)
 		{
 			// Within range, the entry at currentEpisode is set and the level resets to 0.
 			// Otherwise the flow returns to the main menu.
@@ -205,7 +205,7 @@ public class LevelCompleteListener : MonoBehaviour {
 		else
 		{
 			// Keeps currentLevel at 17 or below.
-			if(UserPrefs.currentLevel < 17)
+			if(UserPrefs.currentLevel < Constants.Levels.LEVEL_EIGHTEEN)
 			{
 				UserPrefs.currentLevel ++;
 			}
@@ -219,7 +219,7 @@ public class LevelCompleteListener : MonoBehaviour {
 	
 	void LevelOfNextEp()
 	{
-		if(UserPrefs.currentLevel < 17)
+		if(UserPrefs.currentLevel < Constants.Levels.LEVEL_EIGHTEEN)
 		{
 			UserPrefs.currentLevel ++;
 		}
@@ -238,7 +238,7 @@ public class LevelCompleteListener : MonoBehaviour {
 	
 	void UnlockNextEpisode()
 	{
-        if (UserPrefs.currentLevel >= 18)
+        if (UserPrefs.currentLevel >= Constants.levelsPerEpisode)
 		{
 			Debug.Log ("Next Episode Unlocked");
 			if(UserPrefs.currentEpisode < UserPrefs.unlockLevelsArrays.Length)

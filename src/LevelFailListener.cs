@@ -107,7 +107,7 @@ public class LevelFailListener : MonoBehaviour
     }
     private void ShowSkipMenu()
     {
-        if (UserPrefs.currentLevel + 1 > 18)
+        if (UserPrefs.currentLevel + 1 > Constants.levelsPerEpisode)
         {
             if (UserPrefs.currentEpisode < UserPrefs.unlockLevelsArrays.Length && UserPrefs.episodeUnlockArray[UserPrefs.currentEpisode] == false)
             {
@@ -135,7 +135,7 @@ public class LevelFailListener : MonoBehaviour
 
     public void NextLevel()
     {
-        if (UserPrefs.currentLevel + 1 > 18)
+        if (UserPrefs.currentLevel + 1 > Constants.levelsPerEpisode)
         {
             if (UserPrefs.currentEpisode < UserPrefs.unlockLevelsArrays.Length)
             {
@@ -177,7 +177,7 @@ public class LevelFailListener : MonoBehaviour
 
     private void UnlockNextEpisode ()
     {
-        if (UserPrefs.currentLevel >= 18)
+        if (UserPrefs.currentLevel >= Constants.levelsPerEpisode)
         {
             Debug.Log("Next Episode Unlocked");
             if (UserPrefs.currentEpisode < UserPrefs.unlockLevelsArrays.Length)

@@ -53,7 +53,7 @@ public class Player : MonoBehaviour {
 
         moveDirection = transform.TransformDirection(moveDirection);
 
-        moveDirection *= 10;
+        moveDirection *= moveSpeed;
 
         moveDirection.y -= Gravity * Time.deltaTime;
 

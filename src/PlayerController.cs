@@ -80,7 +80,7 @@ public class PlayerController : MonoBehaviour {
             {
                 isCounted=true;
                 maxSpeedAttainedCount++;
-                UserPrefs.totalCoins += 25;
+                UserPrefs.totalCoins += Constants.MAX_SPEED_REWARD;
                 UserPrefs.Save();
             }
 		}

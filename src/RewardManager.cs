@@ -24,10 +24,10 @@ public class RewardManager : SingletonForScripts<RewardManager>
 	{
 		// An unlock costs 500 coins. For example, 620 coins qualifies, while 499 opens the
 		// out-of-coins menu.
-		bool isPaid = UserPrefs.totalCoins >= 500;
+		bool isPaid = UserPrefs.totalCoins >= Constants.COINS_TO_SKIP_LEVEL;
 		if (isPaid) {
 			GameObject.FindWithTag ("Referrer").GetComponent<ReferenceScript> ().InstantiateEffect ();
-			SingeltonBase<GameManager>.Instance.SubtractCoins (500);
+			SingeltonBase<GameManager>.Instance.SubtractCoins (Constants.COINS_TO_SKIP_LEVEL);
 			UserPrefs.unlockLevelsArrays [UserPrefs.currentEpisode - 1] = UserPrefs.unlockLevelsArrays [UserPrefs.currentEpisode - 1] + 1;
 			SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.UPGRADESOUND);
 			SuccessMessageListener.message = SuccessMessageListener.Message.LevelUnlock;
@@ -51,7 +51,7 @@ public class RewardManager : SingletonForScripts<RewardManager>
 	public void awardCoins ()
 	{
 		// Each award adds 200, so 50 becomes 250. The label updates only when one is in the scene.
-		UserPrefs.totalCoins += 200;
+		UserPrefs.totalCoins += Constants.REWARDED_VIDEO_COINS_AWARD;
 		UserPrefs.Save ();
 		if (GameObject.FindGameObjectWithTag ("TotalCoins")) {
 			GameObject.FindGameObjectWithTag ("TotalCoins").GetComponent<Text> ().text = UserPrefs.totalCoins.ToString ();
