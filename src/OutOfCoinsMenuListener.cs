@@ -4,10 +4,6 @@ using UnityEngine.UI;
 
 public class OutOfCoinsMenuListener : MonoBehaviour {
 
-    public OutOfCoinsMenuListener()
-    {
-    }
-
 	// Use this for initialization
 	void Start () {
 		

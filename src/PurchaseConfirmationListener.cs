@@ -4,10 +4,6 @@ using UnityEngine.UI;
 
 public class PurchaseConfirmationListener : MonoBehaviour
 {
-    public PurchaseConfirmationListener()
-    {
-    }
-
     public void onBtnClickYes()
     {
         GameObject.FindWithTag("Referrer").GetComponent<ReferenceScript>().InstantiateEffect();

@@ -4,10 +4,6 @@ using UnityEngine.UI;
 
 public class RateUsConfirmationListener : MonoBehaviour
 {
-    public RateUsConfirmationListener()
-    {
-    }
-
     public void onBtnYes()
     {
         SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
