@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The gameplay scene's jobs (11-28), driven through the host's scene, prefabs, frames and input.
+// The gameplay scene's jobs, driven through the host's scene, prefabs, frames and input.
 public class GameplayTests : TestBase
 {
 	static GameObject Dragon => GameObject.FindWithTag ("Player");
@@ -43,7 +43,7 @@ public class GameplayTests : TestBase
 	}
 
 	[Fact]
-	public void Job11_LevelStartsOnItsSpawnPointAndPreviewThenSkipShowsHudAndTutorial ()
+	public void LevelStartsOnItsSpawnPointAndPreviewThenSkipShowsHudAndTutorial ()
 	{
 		PlayLevel (2);
 		Assert.Equal (10f, Dragon.transform.position.y);
@@ -69,7 +69,7 @@ public class GameplayTests : TestBase
 	[Theory]
 	[InlineData (0, "TapToFirePopup", "OnFireClick")]
 	[InlineData (1, "FireBreathPopup", "onAttackBtnDown")]
-	public void Job11_TutorialPopupClosesOnItsStepAtFirstPlayAndAfterRestart (int level, string popup, string step)
+	public void TutorialPopupClosesOnItsStepAtFirstPlayAndAfterRestart (int level, string popup, string step)
 	{
 		Play (level);
 		for (int play = 0; play < 2; play++) {
@@ -85,7 +85,7 @@ public class GameplayTests : TestBase
 	}
 
 	[Fact]
-	public void Job12_LevelTimerCountsDownOnTheHud ()
+	public void LevelTimerCountsDownOnTheHud ()
 	{
 		Play (3);
 		Seconds (2.5f);
@@ -94,7 +94,7 @@ public class GameplayTests : TestBase
 	}
 
 	[Fact]
-	public void Job13_HudBarsCameraLandAttackHealthAndToggles ()
+	public void HudBarsCameraLandAttackHealthAndToggles ()
 	{
 		Play (3);
 		Seconds (0.6f);
@@ -148,7 +148,7 @@ public class GameplayTests : TestBase
 	}
 
 	[Fact]
-	public void Job14_RidingMovesSteersByCalibratedTiltAndEasesSpeedByButtons ()
+	public void RidingMovesSteersByCalibratedTiltAndEasesSpeedByButtons ()
 	{
 		Play (3);
 		Assert.Equal (1.5f, Constants.PLAYER_SPEED_FACTOR);
@@ -180,7 +180,7 @@ public class GameplayTests : TestBase
 	}
 
 	[Fact]
-	public void Job15_SwipeUpJumpsAndEndsTheJumpTutorial ()
+	public void SwipeUpJumpsAndEndsTheJumpTutorial ()
 	{
 		Play (0);
 		Assert.NotNull (Find ("JumpTutorial(Clone)"));
@@ -204,7 +204,7 @@ public class GameplayTests : TestBase
 	}
 
 	[Fact]
-	public void Job16_ObstaclesSlowWaterSplashesGatesWallsAndStable ()
+	public void ObstaclesSlowWaterSplashesGatesWallsAndStable ()
 	{
 		Play (3);
 		HurdleHit hurdles = Dragon.GetComponent<HurdleHit> ();
@@ -236,7 +236,7 @@ public class GameplayTests : TestBase
 	}
 
 	[Fact]
-	public void Job17_TapFireballDoubleTapGrabFireButtonAndFireBreathKillTheLevelsTargets ()
+	public void TapFireballDoubleTapGrabFireButtonAndFireBreathKillTheLevelsTargets ()
 	{
 		Play (3);
 		Assert.False (Dragon.transform.FindChild ("FireBreath").GetComponent<ParticleSystem> ().isPlaying);
@@ -282,7 +282,7 @@ public class GameplayTests : TestBase
 	}
 
 	[Fact]
-	public void Job18_PlayerAiPicksUpTheHumanInReach ()
+	public void PlayerAiPicksUpTheHumanInReach ()
 	{
 		Play (3);
 		Riding.enabled = false;
@@ -298,7 +298,7 @@ public class GameplayTests : TestBase
 	}
 
 	[Fact]
-	public void Job19_PauseMenuOpensTogglesSettingsAndResumesOrCloses ()
+	public void PauseMenuOpensTogglesSettingsAndResumesOrCloses ()
 	{
 		Play (3);
 		Call ("Hud", "OnPauseClick");
@@ -345,7 +345,7 @@ public class GameplayTests : TestBase
 	}
 
 	[Fact]
-	public void Job20_LevelCompleteGivesStarsAndRewardUnlocksAndGoesToTheNextLevel ()
+	public void LevelCompleteGivesStarsAndRewardUnlocksAndGoesToTheNextLevel ()
 	{
 		UserPrefs.unlockLevelsArrays [0] = 3;
 		Play (2);
@@ -374,7 +374,7 @@ public class GameplayTests : TestBase
 	[InlineData ("onSkipBtnClick", 5, "phoenix_env", 4, false)]
 	[InlineData ("onSkipBtnClick", 4, "phoenix_env", 3, true)]
 	[InlineData ("onCloseBtnClick", 4, "phoenix_env", 3, false)]
-	public void Job21_LevelFailButtons (string button, int unlocked, string scene, int level, bool lockedPopup)
+	public void LevelFailButtons (string button, int unlocked, string scene, int level, bool lockedPopup)
 	{
 		UserPrefs.unlockLevelsArrays [0] = unlocked;
 		UserPrefs.isMusic = false;
@@ -396,7 +396,7 @@ public class GameplayTests : TestBase
 	}
 
 	[Fact]
-	public void Job22_QuestCompleteButtons ()
+	public void QuestCompleteButtons ()
 	{
 		Play (3);
 		Game.Run ("open uGUIMenus/QuestComplete");
@@ -413,7 +413,7 @@ public class GameplayTests : TestBase
 	}
 
 	[Fact]
-	public void Job23_DeathOpensTheRevivalPopupAndAnAdRevives ()
+	public void DeathOpensTheRevivalPopupAndAnAdRevives ()
 	{
 		Play (3);
 		Hud.reduceHealth (1.1f);
@@ -439,7 +439,7 @@ public class GameplayTests : TestBase
 	}
 
 	[Fact]
-	public void Job24_ScorePanelShowsAndHidesAfterTwoSeconds ()
+	public void ScorePanelShowsAndHidesAfterTwoSeconds ()
 	{
 		Play (3);
 		CanvasGroup panel = Find ("ScorePanel").GetComponent<CanvasGroup> ();
@@ -454,7 +454,7 @@ public class GameplayTests : TestBase
 
 	// Nothing in the game calls the allies' follow and flee: driven here as their owner would.
 	[Fact]
-	public void Job25_NpcsWanderFollowFleeWalkAndWakeNearThePlayer ()
+	public void NpcsWanderFollowFleeWalkAndWakeNearThePlayer ()
 	{
 		Play (3);
 		NPCAlly ally = Find ("NPCAlly").GetComponent<NPCAlly> ();
@@ -478,7 +478,7 @@ public class GameplayTests : TestBase
 
 	// Nothing in the game calls Player's joystick walking: driven here as its owner would.
 	[Fact]
-	public void Job26_JoystickWalksThePlayer ()
+	public void JoystickWalksThePlayer ()
 	{
 		Play (3);
 		GameObject walker = Find ("Walker");
@@ -495,7 +495,7 @@ public class GameplayTests : TestBase
 
 	// Nothing in the game queues an enemy: driven here as its owner would.
 	[Fact]
-	public void Job27_QueuedEnemiesRespawnAfterTenSecondsWhereEachWasSaved ()
+	public void QueuedEnemiesRespawnAfterTenSecondsWhereEachWasSaved ()
 	{
 		Play (3);
 		for (int x = 5; x <= 10; x += 5) {
@@ -523,7 +523,7 @@ public class GameplayTests : TestBase
 	[InlineData ("AirDeath", "exit", "deathAirToFall")]
 	[InlineData ("UndoDeathAir", "enter", "fly")]
 	[InlineData ("Revive", "exit", "death")]
-	public void Job28_StateBehavioursResetTheirParameters (string behaviour, string phase, string parameter)
+	public void StateBehavioursResetTheirParameters (string behaviour, string phase, string parameter)
 	{
 		Animator animator = new GameObject ("Model").AddComponent<Animator> ();
 		animator.SetBool (parameter, true);

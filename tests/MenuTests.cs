@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 using S = GameManager.GameState;
 
-// The menu scene's jobs (1-10 of JOBS.md) driven as a user would, then the rules they rest on.
+// The menu scene's jobs driven as a user would, then the rules they rest on.
 public class MenuTests : TestBase
 {
 	static bool Open (string tag)
@@ -37,7 +37,6 @@ public class MenuTests : TestBase
 		Seconds (1.1f);
 	}
 
-	// Job 1
 	[Fact]
 	public void CareerMenusLeadToTheGameplayScene ()
 	{
@@ -67,7 +66,6 @@ public class MenuTests : TestBase
 		Assert.True (Open ("PlayerSelectionMenu"));
 	}
 
-	// Job 2
 	[Fact]
 	public void BackKeyClosesThePopupThenStepsBackToModeSelection ()
 	{
@@ -91,7 +89,6 @@ public class MenuTests : TestBase
 		Assert.False (Open ("MainMenu"));
 	}
 
-	// Job 3
 	[Fact]
 	public void LevelObjectiveShowsTheMissionAndBeginsOrCancels ()
 	{
@@ -113,7 +110,6 @@ public class MenuTests : TestBase
 		Assert.False (Open ("LevelObjective"));
 	}
 
-	// Job 4
 	[Fact]
 	public void SettingsToggleAndSaveSoundMusicAndRecording ()
 	{
@@ -138,7 +134,6 @@ public class MenuTests : TestBase
 		Assert.Equal (S.MAINMENU, State);
 	}
 
-	// Job 5
 	[Fact]
 	public void StoreOpensRestoresAndClosesBackToTheMainMenu ()
 	{
@@ -160,7 +155,6 @@ public class MenuTests : TestBase
 		Assert.True (Open ("MainMenu"));
 	}
 
-	// Job 6
 	[Fact]
 	public void OutOfCoinsCancelsOrGetsMoreFromTheStore ()
 	{
@@ -186,7 +180,6 @@ public class MenuTests : TestBase
 		Assert.False (Open ("MainMenu"));
 	}
 
-	// Job 7
 	[Fact]
 	public void PlayerIsChosenBoughtAndPlayed ()
 	{
@@ -212,7 +205,6 @@ public class MenuTests : TestBase
 		Assert.Equal (1, PlayerPrefs.GetInt ("playerID"));
 	}
 
-	// Job 8
 	[Theory]
 	[InlineData (4, false)]
 	[InlineData (2, true)]
@@ -238,7 +230,6 @@ public class MenuTests : TestBase
 		Assert.Equal (S.LEVELCOMPLETE, State);
 	}
 
-	// Job 9
 	[Fact]
 	public void AdsUnlockALevelGiveCoinsAndUnlockFreeMode ()
 	{
@@ -269,7 +260,6 @@ public class MenuTests : TestBase
 		Assert.Equal ("Free Mode Unlocked", TextOf ("Message"));
 	}
 
-	// Job 10
 	[Theory]
 	[InlineData (false, true)]
 	[InlineData (true, false)]
