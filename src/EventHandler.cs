@@ -101,7 +101,7 @@ public class EventHandler : MonoBehaviour
 	private MotionBlur motionBlur;
 	private Image[] LoadingImages;
 	private Text[] LoadingText;
-	private FadeInOut obj;
+	private FadeInOut fadeInOut;
 
 	[HideInInspector]
 	public Image[] Images;
@@ -123,7 +123,7 @@ public class EventHandler : MonoBehaviour
 		LoadingImages = LoadingImage.GetComponentsInChildren<Image> ();
 		LoadingText = LoadingImage.GetComponentsInChildren<Text> ();
 
-		obj = GameObject.FindWithTag ("Manager").GetComponent<FadeInOut> ();
+		fadeInOut = GameObject.FindWithTag ("Manager").GetComponent<FadeInOut> ();
 
 		hideEnemyHealthBar();
 	}
@@ -138,7 +138,7 @@ public class EventHandler : MonoBehaviour
 		Images = GetComponentsInChildren<Image> ();
 		Text = GetComponentsInChildren<Text> ();
 
-		obj.CrossFade (Text, Images, 0.0f, 0.0f);
+		fadeInOut.CrossFade (Text, Images, 0.0f, 0.0f);
 
 		refrencesObj = FindObjectOfType<Refrences> ();
 
@@ -300,7 +300,7 @@ public class EventHandler : MonoBehaviour
 
 	void DisbaleAfterSec()
 	{
-		obj.CrossFade (LoadingText, LoadingImages, 0.0f, 0.5f);
+		fadeInOut.CrossFade (LoadingText, LoadingImages, 0.0f, 0.5f);
 		Destroy (LoadingImage, 0.6f);
 	}
 	
@@ -351,7 +351,7 @@ public class EventHandler : MonoBehaviour
 	///</summary>
 	public void OnPauseClick()
 	{
-		obj.CrossFade (Text, Images, 0.0f, 0.5f);
+		fadeInOut.CrossFade (Text, Images, 0.0f, 0.5f);
 
 		Time.timeScale = 0;
 		SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.PAUSEMENU);

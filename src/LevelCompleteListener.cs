@@ -17,7 +17,7 @@ public class LevelCompleteListener : MonoBehaviour {
 	private Image[] Images;
 	private Text[]  Text;
 	
-	FadeInOut obj;
+	FadeInOut fadeInOut;
 
 	public Text TimeText;
 	public Text MaxSpeed;
@@ -34,7 +34,7 @@ public class LevelCompleteListener : MonoBehaviour {
 	{
 		refObj=GameObject.FindWithTag("Manager").GetComponent<Refrences>();
 
-		obj = GameObject.FindWithTag ("Manager").GetComponent<FadeInOut> ();
+		fadeInOut = GameObject.FindWithTag ("Manager").GetComponent<FadeInOut> ();
 		stars=GameObject.FindWithTag("Manager").GetComponent<StarsPerLevel>();
 		stars.ShowStars();
 		// Only children active at this moment are collected, so elements enabled later are not
@@ -43,8 +43,8 @@ public class LevelCompleteListener : MonoBehaviour {
 		
 		Text = gameObject.GetComponentsInChildren<Text> ();
 		
-		obj.CrossFade(Text,Images, 0f,0f);
-		obj.CrossFade(Text,Images, 1f,1f);	
+		fadeInOut.CrossFade(Text,Images, 0f,0f);
+		fadeInOut.CrossFade(Text,Images, 1f,1f);	
 	}
 
 	void Start () 

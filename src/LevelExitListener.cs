@@ -15,7 +15,7 @@ public class LevelExitListener : MonoBehaviour {
 	private Image[] Images;
 	private Text[]  Text;
 	
-	FadeInOut obj;
+	FadeInOut fadeInOut;
 	EventHandler handle;
 
 
@@ -43,9 +43,9 @@ public class LevelExitListener : MonoBehaviour {
 		
 		Text = gameObject.GetComponentsInChildren<Text> ();
 		
-		obj = GameObject.FindWithTag ("Manager").GetComponent<FadeInOut> ();
-		obj.CrossFade(Text,Images, 0f,0f);
-		obj.CrossFade(Text,Images, 1f,0.5f);
+		fadeInOut = GameObject.FindWithTag ("Manager").GetComponent<FadeInOut> ();
+		fadeInOut.CrossFade(Text,Images, 0f,0f);
+		fadeInOut.CrossFade(Text,Images, 1f,0.5f);
 		
 		TiltSensitivityBar = gameObject.GetComponentInChildren<Scrollbar>();
 		
@@ -225,7 +225,7 @@ public class LevelExitListener : MonoBehaviour {
             SingeltonBase<SoundManager>.Instance.MuteMusic();
         }
 
-		obj.CrossFade(Text,Images, 1f,0.5f);
+		fadeInOut.CrossFade(Text,Images, 1f,0.5f);
 		
 		Time.timeScale = 1;
 		

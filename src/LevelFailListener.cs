@@ -8,7 +8,7 @@ public class LevelFailListener : MonoBehaviour
     private GameObject manager;
     private Image[] Images;
     private Text[] Text;
-    private FadeInOut obj;
+    private FadeInOut fadeInOut;
     private Refrences refObj;
     private EventHandler eth;
 
@@ -16,11 +16,11 @@ public class LevelFailListener : MonoBehaviour
     private void Awake()
     {
         refObj = GameObject.FindWithTag("Manager").GetComponent<Refrences>();
-        obj = GameObject.FindWithTag("Manager").GetComponent<FadeInOut>();
+        fadeInOut = GameObject.FindWithTag("Manager").GetComponent<FadeInOut>();
         Images = GetComponentsInChildren<Image>();
         Text = GetComponentsInChildren<Text>();
-        obj.CrossFade(Text, Images, 0f, 0f);
-        obj.CrossFade(Text, Images, 1f, 1f);
+        fadeInOut.CrossFade(Text, Images, 0f, 0f);
+        fadeInOut.CrossFade(Text, Images, 1f, 1f);
         refObj.ShowHudAndControls(false, 0f);
     }
 

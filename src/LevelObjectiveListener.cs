@@ -11,13 +11,13 @@ public class LevelObjectiveListener : MonoBehaviour
     private Image[] Images;
     private Text[] Text;
     private MainMenuListener mainMenu;
-    private FadeInOut obj;
+    private FadeInOut fadeInOut;
     public Animator PanelAnimator;
 
     // Use this for initialization
     private void Awake()
     {
-        obj = GameObject.FindWithTag("Referrer").GetComponent<FadeInOut>();
+        fadeInOut = GameObject.FindWithTag("Referrer").GetComponent<FadeInOut>();
         mainMenu = GameObject.FindWithTag("MainMenu").GetComponent<MainMenuListener>();
         Images = GetComponentsInChildren<Image>();
         Text = GetComponentsInChildren<Text>();
@@ -40,8 +40,8 @@ public class LevelObjectiveListener : MonoBehaviour
         Variables.currentModeType = Variables.ModeType.CAREERMODE;
 		GameObject.FindGameObjectWithTag ("MainMenu").GetComponent<LevelSelectionMenuListener>().glowImage.enabled=false;
         SingeltonBase<MenuManager>.Instance.SwitchNextMenu();
-        obj.CrossFade(Text, Images, 0f, 0.5f);
-        obj.CrossFade(mainMenu.Text, mainMenu.Images, 0f, 0.5f);
+        fadeInOut.CrossFade(Text, Images, 0f, 0.5f);
+        fadeInOut.CrossFade(mainMenu.Text, mainMenu.Images, 0f, 0.5f);
         Destroy(gameObject, 1.0f);
         
     }

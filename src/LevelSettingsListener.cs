@@ -9,7 +9,7 @@ public class LevelSettingsListener : MonoBehaviour
     private ReferenceScript references;
     private Image[] Images;
     private Text[] Text;
-    private FadeInOut obj;
+    private FadeInOut fadeInOut;
 
     void Start()
 	{
@@ -22,9 +22,9 @@ public class LevelSettingsListener : MonoBehaviour
             references = GameObject.FindWithTag("Referrer").GetComponent<ReferenceScript>();
         Images = transform.parent.GetComponentsInChildren<Image>();
         Text = transform.parent.GetComponentsInChildren<Text>();
-        obj = GameObject.FindWithTag("Referrer").GetComponent<FadeInOut>();
-        obj.CrossFade(Text, Images, 0f, 0);
-        obj.CrossFade(Text, Images, 1f, 0.5f);
+        fadeInOut = GameObject.FindWithTag("Referrer").GetComponent<FadeInOut>();
+        fadeInOut.CrossFade(Text, Images, 0f, 0);
+        fadeInOut.CrossFade(Text, Images, 1f, 0.5f);
         btnMusic = GameObject.FindWithTag("btnMusic");
         btnSound = GameObject.FindWithTag("btnSound");
 

@@ -5,12 +5,12 @@ public class PlayerAI : MonoBehaviour
 {
 
 		AIRig rig;
-		PlayerAIPickUp Obj;
+		PlayerAIPickUp pickUp;
 		EventHandler handler;
 
 		void Start() {
 				rig = GetComponentInChildren<AIRig>();
-				Obj = GetComponentInChildren<PlayerAIPickUp>();
+				pickUp = GetComponentInChildren<PlayerAIPickUp>();
 				handler = GameObject.FindWithTag ("Hud").GetComponent<EventHandler>();
 
 		}
@@ -20,8 +20,8 @@ public class PlayerAI : MonoBehaviour
 				GetComponent<PlayerAttackController>().enabled = false;
 				GetComponent<DragonController>().enabled = false;
 				rig.AI.IsActive = true;
-				rig.AI.WorkingMemory.SetItem<GameObject>("Target", Obj.targetObject);
-				Obj.targetObject.transform.parent.GetComponentInChildren<AIRig>().AI.IsActive = false;
+				rig.AI.WorkingMemory.SetItem<GameObject>("Target", pickUp.targetObject);
+				pickUp.targetObject.transform.parent.GetComponentInChildren<AIRig>().AI.IsActive = false;
 		}
 
 }
